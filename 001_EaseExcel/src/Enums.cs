@@ -93,6 +93,12 @@ namespace Ease.Excel
 		ShowSheetHeader = 0x0004,
 		ShowZeroValues = 0x0010,
 		SheetSelected = 0x0200,
+		DisplayFormulas = ShowFormulas,
+		DisplayGridLines = ShowGridLines,
+		DisplayHeaders = ShowSheetHeader,
+		DisplayZeroValues = ShowZeroValues,
+		Selected = SheetSelected,
+		DisplayVisible = SheetVisible,
 		SheetVisible = 0x0400
 	}
 
@@ -529,5 +535,169 @@ namespace Ease.Excel
 		/// </summary>
 		TAB = 0x09,
 		CR = 0x0D
+	}
+
+	/// <summary>
+	/// XF border line styles; the values are BIFF8's 4-bit codes, so None must stay 0.
+	/// </summary>
+	public enum LineStyleEnum : byte
+	{
+		None = 0,
+		Thin = 1,
+		Medium = 2,
+		Dashed = 3,
+		Dotted = 4,
+		Thick = 5,
+		Double = 6,
+		Hair = 7,
+		MediumDashed = 8,
+		DashDot = 9,
+		MediumDashDot = 10,
+		DashDotDot = 11,
+		MediumDashDotDot = 12,
+		SlantDashDot = 13
+	}
+
+	/// <summary>
+	/// BIFF8 palette indexes. None (0) marks an unset colour; SystemBorder and SystemBackground
+	/// are the window's own colours, SystemText the automatic font colour.
+	/// </summary>
+	public enum ColoursEnum : ushort
+	{
+		None = 0,
+		Black = 8,
+		White = 9,
+		Red = 10,
+		BrightGreen = 11,
+		Blue = 12,
+		Yellow = 13,
+		Pink = 14,
+		Turquoise = 15,
+		DarkRed = 16,
+		Green = 17,
+		DarkBlue = 18,
+		DarkYellow = 19,
+		Violet = 20,
+		Teal = 21,
+		Gray25 = 22,
+		Gray50 = 23,
+		Periwinkle = 24,
+		Plum2 = 25,
+		Ivory = 26,
+		LightTurquoise2 = 27,
+		DarkPurple = 28,
+		Coral = 29,
+		OceanBlue = 30,
+		IceBlue = 31,
+		DarkBlue2 = 32,
+		Pink2 = 33,
+		Yellow2 = 34,
+		Turquoise2 = 35,
+		Violet2 = 36,
+		DarkRed2 = 37,
+		Teal2 = 38,
+		Blue2 = 39,
+		SkyBlue = 40,
+		LightTurquoise = 41,
+		LightGreen = 42,
+		LightYellow = 43,
+		PaleBlue = 44,
+		Rose = 45,
+		Lavender = 46,
+		Tan = 47,
+		LightBlue = 48,
+		Aqua = 49,
+		Lime = 50,
+		Gold = 51,
+		LightOrange = 52,
+		Orange = 53,
+		BlueGray = 54,
+		Gray40 = 55,
+		DarkTeal = 56,
+		SeaGreen = 57,
+		DarkGreen = 58,
+		OliveGreen = 59,
+		Brown = 60,
+		Plum = 61,
+		Indigo = 62,
+		Gray80 = 63,
+		SystemBorder = 0x40,
+		SystemBackground = 0x41,
+		SystemText = 0x7FFF
+	}
+
+	/// <summary>
+	/// SETUP paper sizes: the Windows DMPAPER codes.
+	/// </summary>
+	public enum PaperSizeEnum : ushort
+	{
+		Letter = 1,
+		LetterSmall = 2,
+		Tabloid = 3,
+		Ledger = 4,
+		Legal = 5,
+		Statement = 6,
+		Executive = 7,
+		A3 = 8,
+		A4 = 9,
+		A4Small = 10,
+		A5 = 11,
+		B4 = 12,
+		B5 = 13,
+		Folio = 14,
+		Quarto = 15,
+		Size10x14 = 16,
+		Size11x17 = 17,
+		Note = 18,
+		Envelope9 = 19,
+		Envelope10 = 20,
+		Envelope11 = 21,
+		Envelope12 = 22,
+		Envelope14 = 23,
+		CSheet = 24,
+		DSheet = 25,
+		ESheet = 26,
+		EnvelopeDL = 27,
+		EnvelopeC5 = 28,
+		EnvelopeC3 = 29,
+		EnvelopeC4 = 30,
+		EnvelopeC6 = 31,
+		EnvelopeC65 = 32,
+		EnvelopeB4 = 33,
+		EnvelopeB5 = 34,
+		EnvelopeB6 = 35,
+		EnvelopeItaly = 36,
+		EnvelopeMonarch = 37,
+		EnvelopePersonal = 38,
+		FanfoldUS = 39,
+		FanfoldStdGerman = 40,
+		FanfoldLglGerman = 41
+	}
+
+	/// <summary>
+	/// The BOF record's substream type.
+	/// </summary>
+	internal enum BIFFTYPE : ushort
+	{
+		WorkbookGlobals = 0x0005,
+		VBModule = 0x0006,
+		Worksheet = 0x0010,
+		Chart = 0x0020,
+		MacroSheet = 0x0040,
+		Workspace = 0x0100
+	}
+
+	/// <summary>
+	/// BIFF8 error codes of BOOLERR and FORMULA results.
+	/// </summary>
+	internal enum FORMULAERROREnum : byte
+	{
+		NULL = 0x00,
+		DIV0 = 0x07,
+		VALUE = 0x0F,
+		REF = 0x17,
+		NAME = 0x1D,
+		NUM = 0x24,
+		NA = 0x2A
 	}
 }

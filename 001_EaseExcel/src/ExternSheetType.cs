@@ -1,5 +1,5 @@
 using System;
-namespace Ease.Excel
+namespace Ease.Excel.Common
 {
     internal struct ExternSheetType
     {
