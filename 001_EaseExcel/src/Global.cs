@@ -87,7 +87,7 @@ namespace Ease.Excel
             return firstChar;
         }
         ///<summary>
-        /// Converts the fractional part of a decimal number into a fraction of 2 byte values (unsigned 16 bit, a Word in Excel).
+        /// Converts a decimal number into a fraction of 2 byte values (unsigned 16 bit, a Word in Excel).
         /// The denominator is at most 64 unless the optional 'largestDenominator' is given.
         /// </summary>
         public static void MakeFraction(decimal decimalNumber, ref ushort numerator, ref ushort denominator)
@@ -97,11 +97,10 @@ namespace Ease.Excel
         
         public static void MakeFraction(decimal decimalNumber, ref ushort numerator, ref ushort denominator, ushort largestDenominator)
         {
-            // Takes the whole part so that only the fractional part is scaled to the denominator.
             uint iComma = (uint)Math.Floor(decimalNumber);
             denominator = largestDenominator;
-            // For example 2.375 with 64 gives 24/64, which the GCD step reduces to 3/8.
-            numerator = (ushort)Math.Round(denominator * (Math.Abs(decimalNumber - iComma)));
+            // For example 2.375 with 64 gives 152/64, which the GCD step reduces to 19/8.
+            numerator = (ushort)Math.Round(denominator * Math.Abs(decimalNumber));
             if (numerator != 0)
             {
                 ushort gcd;
@@ -124,7 +123,7 @@ namespace Ease.Excel
             }
             else
             {
-                // With no fractional part, both outputs are set to the whole part.
+                // A number that rounds to 0 sets both outputs to its whole part, 0.
                 numerator = (ushort)iComma;
                 denominator = (ushort)iComma;
             }
@@ -223,8 +222,8 @@ namespace Ease.Excel
             }
             frstSheetName += frstSheetName.Length > 0 ? "!" : "";
             string s = "{0}{1}:{2}{3}";
-            // The rows are written as given, without the +1 that ConvertColRowToRef adds.
-            frstSheetName += string.Format(s, ConvertColNumToString((ushort)columnFrom), rowFrom, ConvertColNumToString((ushort)columnTo), rowTo);
+            // The rows are 0-based, so each gets the +1 that ConvertColRowToRef adds.
+            frstSheetName += string.Format(s, ConvertColNumToString((ushort)columnFrom), rowFrom + 1, ConvertColNumToString((ushort)columnTo), rowTo + 1);
             return frstSheetName;
         }
 
@@ -252,8 +251,9 @@ namespace Ease.Excel
             {
                 s = s.Substring(1);
             }
-            // Every char must be a digit or '.'. More than one '.' still passes, and an empty
-            // string returns true.
+            // Every char must be a digit or '.'. More than one '.' still passes; an empty string,
+            // or a lone '+', is not a number.
+            if (s.Length == 0) return false;
             foreach (char iChar in s)
             {
                 if (!Char.IsNumber(iChar))

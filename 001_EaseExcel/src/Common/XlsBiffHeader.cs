@@ -12,7 +12,7 @@ namespace Ease.Excel.Common
 	///	0		2		Record identifier
 	///	2		2		Size of record (3+n)
 	///	4		2		Length n of the header string (0 if string is empty)
-	///	6		1		0 = compressed string follows.
+	///	6		1		0 = compressed string follows, 1 = UTF-16LE.
 	///	7		n		Header string
 	/// </summary>
 	internal class XlsBiffHeader
@@ -35,14 +35,13 @@ namespace Ease.Excel.Common
 		internal byte[] GetBytes()
 		{
 
-			// _value is already encoded bytes. For example, 5 bytes give a 12-byte record with
-			// size field 8 and length field 5. Byte 6 stays 0, the compressed-string flag.
-			int nLen = this._value.Length + 7; // 7 is the variable header length 2+2+2+1
+			// _value is already the encoded string with its length and flag byte. For example,
+			// 5 characters give a 12-byte record with size field 8 and length field 5.
+			int nLen = this._value.Length + 4;
 			byte[] byteArray = new byte[nLen];
 			Buffer.BlockCopy(BitConverter.GetBytes(RecordType.Header), 0, byteArray, 0, 2);
 			Buffer.BlockCopy(BitConverter.GetBytes(nLen - 4), 0, byteArray, 2, 2);
-			Buffer.BlockCopy(BitConverter.GetBytes(nLen - 7), 0, byteArray, 4, 2);
-			Buffer.BlockCopy(this._value, 0, byteArray, 7, this._value.Length);
+			Buffer.BlockCopy(this._value, 0, byteArray, 4, this._value.Length);
 			return byteArray;
 
 		}

@@ -47,7 +47,8 @@ namespace Ease.Excel.Common
 		internal int RKValue{
 			set {
 				// Always packs the integer form as value << 2 | 2 and never sets the divide bit,
-				// e.g. 5 becomes 22. Values outside the 30-bit signed range lose their top bits.
+				// e.g. 5 becomes 22. Values outside the 30-bit signed range are written as NUMBER
+				// records instead.
 				_rkValue = value;
 				_rkValue <<= 2;
 				_rkValue |= 0x2;

@@ -162,7 +162,7 @@ namespace Ease.Excel.Formulas
                                 }
                                 else
                                 {
-                                    retVal = cell.Value;
+                                    retVal = cell.CalculatedValue;
                                     if (retVal != null && !string.IsNullOrEmpty(retVal.ToString()))
                                     {
                                         _stackPointer = _stackPointer + 1;
@@ -230,7 +230,9 @@ namespace Ease.Excel.Formulas
                         Cell cell = (Cell)_cells[CELLKEY];
                         if (cell != null)
                         {
-                            object objTotal = cell.Value;
+                            // An unresolved formula in the range leaves this one for a later pass.
+                            if (cell.CellType == ExcelCellTypeEnum.FORMULA && !cell.CalculationResolved) return string.Empty;
+                            object objTotal = cell.CalculatedValue;
                             if (objTotal != null && !string.IsNullOrEmpty(objTotal.ToString())) Total += Convert.ToDouble(objTotal);
                             cellEvaluated = (short)(cellEvaluated + 1);
                         }

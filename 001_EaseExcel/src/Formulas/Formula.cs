@@ -63,9 +63,9 @@ namespace Ease.Excel.Formulas
                 string item = tempformulas[i];
                 if (Global.IsNumeric(item))
                 {
-                    // A decimal point selects the 8-byte double token. Otherwise a 2-byte integer
-                    // is written, and Convert.ToInt16 throws outside -32768..32767.
-                    if (item.IndexOf(".") != -1)
+                    // A decimal point, or an integer past the unsigned 2-byte tInt range, selects
+                    // the 8-byte double token. Otherwise a 2-byte integer is written.
+                    if (item.IndexOf(".") != -1 || Convert.ToDouble(item) > ushort.MaxValue)
                     {
                         temp[counter] = (byte)0x1F;
                         counter += 1;
@@ -76,7 +76,7 @@ namespace Ease.Excel.Formulas
                     {
                         temp[counter] = (byte)0x1E;
                         counter += 1;
-                        Buffer.BlockCopy(BitConverter.GetBytes(Convert.ToInt16(item)), 0, temp, counter, 2);
+                        Buffer.BlockCopy(BitConverter.GetBytes(Convert.ToUInt16(item)), 0, temp, counter, 2);
                         counter += 2;
                     }
                 }

@@ -82,7 +82,7 @@ namespace Ease.Excel.Formulas
             if (indexPos != -1)
             {
                 // The sheet name is read right to left from just before "!". Reading stops at "("
-                // or "$", or once index 0 is reached, and index 0 itself is never read.
+                // or "$", or after index 0 is read.
                 int i = indexPos - 1;
 
                 do
@@ -97,20 +97,20 @@ namespace Ease.Excel.Formulas
                     sheetName = String.Format("{0}{1}", sheetName, abc);
                     i--;
 
-                } while (i != 0);
+                } while (i >= 0);
 
                 // The name was collected last character first, so it is put back in reading order
                 // here.
                 sheetName = Ease.Excel.Global.StringReverse(sheetName);
 
                 // For a "first:second" sheet span, originalSheetName takes the characters up to
-                // one before the colon. sheetName takes the part after the colon, skipping one "$"
+                // the colon. sheetName takes the part after the colon, skipping one "$"
                 // right after it.
                 indexPos = sheetName.IndexOf(":");
 
                 if (indexPos != -1)
                 {
-                    originalSheetName = sheetName.Substring(0, indexPos - 1);
+                    originalSheetName = sheetName.Substring(0, indexPos);
 
                     if (sheetName.Substring(indexPos + 1, 1).Equals("$"))
                         sheetName = sheetName.Substring(indexPos + 2);
@@ -225,10 +225,9 @@ namespace Ease.Excel.Formulas
         {
             //3 + 6 2 + (2 + 2) + (2 + 2);
 
-            byte[] bData = new byte[12];
+            byte[] bData = new byte[11];
 
-            // Writes token, extern index, row1, row2, col1, col2, which is 11 bytes. The twelfth
-            // byte stays 0.
+            // Writes token, extern index, row1, row2, col1, col2, which is 11 bytes.
             short refRow1 = Ease.Excel.Global.ConvertCellToRowNumber(cellRef1);
             short refCell1 = Ease.Excel.Global.ConvertCellToColumnNumber(cellRef1);
             short refRow2 = Ease.Excel.Global.ConvertCellToRowNumber(cellRef2);

@@ -60,7 +60,15 @@ namespace Ease.Excel.Writer
             _formula.ThisSheetNumber = _sheetNumber;
             _formula.SheetNames = Workbook.SheetNames;
             _resolvedValue = _formula.CalculateCell(sheetCells);
-            if (_value != null && _value.ToString().Length > 0) _formula.Result = Convert.ToDouble(_resolvedValue);
+            if (CalculationResolved) _formula.Result = Convert.ToDouble(_resolvedValue);
+        }
+        /// <summary>
+        /// The value other formulas read: a formula's calculated result (empty until resolved), or
+        /// any other cell's value.
+        /// </summary>
+        internal object CalculatedValue
+        {
+            get { return CellType == ExcelCellTypeEnum.FORMULA ? _resolvedValue : _value; }
         }
         /// <summary>
         /// Gets True if the calculation could be resolved. otherwise returns false.
@@ -250,12 +258,12 @@ namespace Ease.Excel.Writer
             }
             if (CellType == ExcelCellTypeEnum.NUMBER)
             {
-                // Single appears twice. Byte matches neither branch, so a byte value falls through
-                // and returns null.
+                // Integers outside the 30-bit signed range of an RK record go in a NUMBER record.
                 if (_value.GetType() == typeof(Single) ||
                     _value.GetType() == typeof(Decimal) ||
                     _value.GetType() == typeof(Double) ||
-                    _value.GetType() == typeof(Single))
+                    _value.GetType() == typeof(Byte) ||
+                    Math.Abs(Convert.ToDouble(_value)) >= 0x20000000)
                 {
                     if (_float == null) _float = new XlsBiffNumberCell();
                     _float.XFormat = _styleIndex;
@@ -275,8 +283,6 @@ namespace Ease.Excel.Writer
                     _integer.XFormat = _styleIndex;
                     _integer.RowIndex = _row;
                     _integer.ColumnIndex = _col;
-                    // Convert.ToInt32 throws on Int64, UInt32 or UInt64 values that fall outside
-                    // the Int32 range.
                     _integer.RKValue = Convert.ToInt32(_value);
                     return _integer.GetBytes();
                 }

@@ -35,15 +35,14 @@ namespace Ease.Excel.Writer
         public ExcelFont()
         {
             _font = new XlsBiffFont();
-            // The fields and the record are seeded from Global.DefaultFont, but _size stays 9
-            // regardless of the default size.
+            // The fields and the record are seeded from Global.DefaultFont.
             _fontName = Global.DefaultFont.Name;
             _font.FontName = Global.DefaultFont.Name;
             _font.Size = Global.DefaultFont.Size;
             _font.ColourIndex = (ushort)Global.DefaultFont.Colour;
             _font.BoldWeight = 400;
             _colour = ColoursEnum.SystemText;
-            _size = 9;
+            _size = Global.DefaultFont.Size;
         }
         internal ExcelFont Clone()
         {
@@ -195,8 +194,7 @@ namespace Ease.Excel.Writer
         }
 
         /// <summary>
-        /// Compares the cached fields, not the record bytes. Struckout is not among them, so fonts
-        /// that differ only there still match.
+        /// Compares the cached fields, not the record bytes.
         /// </summary>
         public bool Match(ExcelFont fnt)
         {
@@ -209,7 +207,7 @@ namespace Ease.Excel.Writer
             if (_esc != fnt.Escapement) return false;
             if (_family != fnt.Family) return false;
             if (_size != fnt.Size) return false;
-            if (_underline != fnt.Underline) return false;
+            if (_struckout != fnt.Struckout) return false;
             return true;
         }
     }

@@ -39,9 +39,8 @@ namespace Ease.Excel.Writer
                     break;
             }
 
-            // On .NET Framework, Encoding.Default is the system ANSI code page. Characters outside
-            // it cannot be written exactly.
-            byte[] data = System.Text.Encoding.Default.GetBytes(_hdrFtr);
+            // Latin-1 or UTF-16LE, as the SST writes strings.
+            byte[] data = Common.XlsBiffSST.GetStringBytes(_hdrFtr);
             _footer.Value = data;
             return _footer.GetBytes();
         }

@@ -42,8 +42,8 @@ namespace Ease.Excel.Writer
 					break;
 			}
 
-			// Encoding.Default is the system ANSI code page on .NET Framework.
-			byte[] bytes = Encoding.Default.GetBytes( _hdrFtr );
+			// Latin-1 or UTF-16LE, as the SST writes strings.
+			byte[] bytes = Common.XlsBiffSST.GetStringBytes( _hdrFtr );
 			_header.Value = bytes;
 			return _header.GetBytes();
 		}

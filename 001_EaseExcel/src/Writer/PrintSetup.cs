@@ -71,7 +71,7 @@ namespace Ease.Excel.Writer
             //margins
             _tMargin.Value = 1.0;
             // Margin records hold inches, while the public setters take centimetres and divide by
-            // 2.5.
+            // 2.54.
             _lMargin.Value = 0.7;
             _bMargin.Value = 1.0;
             _rMargin.Value = 0.7;
@@ -152,8 +152,8 @@ namespace Ease.Excel.Writer
         ///</summary>
         public double BottomMargin
         {
-            // Centimetres to inches using 2.5 cm per inch, for example 2.5 cm becomes 1.0.
-            set { _bMargin.Value = value / 2.5; }
+            // Centimetres to inches using 2.54 cm per inch, for example 2.54 cm becomes 1.0.
+            set { _bMargin.Value = value / 2.54; }
         }
         public bool CenterHorizontally
         {
@@ -206,7 +206,7 @@ namespace Ease.Excel.Writer
         {
             set
             {
-                _setup.FooterMargin = value / 2.5;
+                _setup.FooterMargin = value / 2.54;
             }
         }
         ///<summary>
@@ -216,7 +216,7 @@ namespace Ease.Excel.Writer
         {
             set
             {
-                _setup.HeaderMargin = value / 2.5;
+                _setup.HeaderMargin = value / 2.54;
             }
         }
         ///<summary>
@@ -224,7 +224,7 @@ namespace Ease.Excel.Writer
         ///</summary>
         public double LeftMargin
         {
-            set { _lMargin.Value = value / 2.5; }
+            set { _lMargin.Value = value / 2.54; }
         }
         public PaperOrientationEnum Orientation
         {
@@ -293,7 +293,7 @@ namespace Ease.Excel.Writer
         }
         public double RightMargin
         {
-            set { _rMargin.Value = value / 2.5; }
+            set { _rMargin.Value = value / 2.54; }
         }
         public ushort ScaleFactor
         {
@@ -320,7 +320,7 @@ namespace Ease.Excel.Writer
         ///</summary>
         public double TopMargin
         {
-            set { _tMargin.Value = value / 2.5; }
+            set { _tMargin.Value = value / 2.54; }
         }
 #endregion
     }

@@ -27,9 +27,9 @@ namespace Ease.Excel.Writer
 
 		public Row()
 		{
-			// There are 255 fixed slots. Cell, AddCell and DeleteCell accept indexes 0 to 254 and
-			// throw outside that range, except that Cell returns null for -1.
-			_arrCells = new Cell[255];
+			// There are 256 fixed slots, one a BIFF8 column. Cell, AddCell and DeleteCell accept
+			// indexes 0 to 255 and throw outside that range, except that Cell returns null for -1.
+			_arrCells = new Cell[256];
 			_row = new Ease.Excel.Common.XlsBiffRow();
 			_cellStyle = new CellStyle();
 			_styleIndex = 15;				// default row style

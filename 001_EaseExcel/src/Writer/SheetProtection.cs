@@ -138,16 +138,14 @@ namespace Ease.Excel.Writer
         /// <returns></returns>
         private short RotateBit(byte value, int bit)
         {
-            // The product is cut to its low 16 bits. If bit 15 is then set, it is cleared and bit
-            // 0 is set instead.
-            short rslt = (short)value;
+            // The product keeps every bit; each bit from 15 up is then rotated down by 15 places,
+            // a left rotation within 15 bits.
+            int rslt = value;
 
             //Overflow
-            rslt = (short)(rslt * ((int)Math.Pow(2, bit)));
+            rslt = rslt * (int)Math.Pow(2, bit);
 
             bool hasBit;
-            // Once bit 15 is moved to bit 0 the value is positive, so the later passes of this
-            // loop find no higher bits.
             for (short i = 15; i <= 30; i++)
             {
                 // For example, 0x41 at position 1 gives 0x82. At position 9 it gives 0x8200, which
@@ -157,9 +155,9 @@ namespace Ease.Excel.Writer
                 if (hasBit)
                 {
                     //Remove Bit
-                    rslt = (short)(rslt & ~((int)Math.Pow(2, i)));
+                    rslt = rslt & ~((int)Math.Pow(2, i));
                     //Add Bit
-                    rslt = (short)(((short)rslt) | (int)Math.Pow(2, i - 15));
+                    rslt = rslt | (int)Math.Pow(2, i - 15);
                 }
             }
 

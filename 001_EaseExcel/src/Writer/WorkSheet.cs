@@ -287,6 +287,8 @@ namespace Ease.Excel.Writer
                 byte[] pbytes;
                 Int32 nRowBlocks;
 
+                // Each Save serialises the sheet anew.
+                _bw = new BinaryWriter();
                 XlsBiffBOF BOF = new XlsBiffBOF();
                 BOF.Type = BIFFTYPE.Worksheet;
                 pbytes = BOF.GetBytes();
@@ -468,8 +470,7 @@ namespace Ease.Excel.Writer
 
         /// <summary>
         /// This returns the style index of the first column range containing the column, or 15 when
-        /// none matches. The index is incremented before comparison because Column ranges are
-        /// tested against a value one higher than the given column index.
+        /// none matches. Column ranges and the column index are both 0-based.
         /// </summary>
         internal UInt16 GetColumnStyleIndex(UInt16 columnIndex)
         {
@@ -479,8 +480,6 @@ namespace Ease.Excel.Writer
 
             if (_columns == null || _columns.Count <= 0)
                 return nStyleIndex;
-
-            columnIndex++;
 
             for (Int32 i = 0; i < _columns.Count; i++)
             {
@@ -952,15 +951,14 @@ namespace Ease.Excel.Writer
                             nRowNo++;
                         }
                     }
-                    else if (sType.StartsWith("double") || sType.StartsWith("decimal") || sType.StartsWith("int") || sType.StartsWith("float") || sType.StartsWith("byte"))
+                    else if (sType.StartsWith("double") || sType.StartsWith("decimal") || sType.StartsWith("int") || sType.StartsWith("single") || sType.StartsWith("byte"))
                     {
-                        // The type is chosen by a prefix of the type name, but the cast is to
-                        // double[]. Any type other than double goes through the catch block.
-                        double[] arr = (double[])array;
+                        // The type is chosen by a prefix of the type name; each value keeps its type.
+                        Array arr = (Array)array;
 
                         for (Int32 i = 0; i < arr.Length; i++)
                         {
-                            this.AddCell(nColNo, nRowNo, arr[i], cellStyle);
+                            this.AddCell(nColNo, nRowNo, arr.GetValue(i), cellStyle);
                             nRowNo++;
                         }
                     }
@@ -985,9 +983,9 @@ namespace Ease.Excel.Writer
                         nColNo++;
                     }
                 }
-                else if (sType.StartsWith("double") || sType.StartsWith("decimal") || sType.StartsWith("int") || sType.StartsWith("float") || sType.StartsWith("byte"))
+                else if (sType.StartsWith("double") || sType.StartsWith("decimal") || sType.StartsWith("int") || sType.StartsWith("single") || sType.StartsWith("byte"))
                 {
-                    double[,] arr = (double[,])array;
+                    Array arr = (Array)array;
                     nColNo = columnNumber;
 
                     for (Int32 c = 0; c <= arr.GetUpperBound(0); c++)
@@ -995,7 +993,7 @@ namespace Ease.Excel.Writer
                         nRowNo = rowNumber;
                         for (Int32 r = 0; r <= arr.GetUpperBound(1); r++)
                         {
-                            this.AddCell(nColNo, nRowNo, arr[c, r], cellStyle);
+                            this.AddCell(nColNo, nRowNo, arr.GetValue(c, r), cellStyle);
                             nRowNo++;
                         }
                         nColNo++;
@@ -1097,8 +1095,7 @@ namespace Ease.Excel.Writer
         }
 
         /// <summary>
-        /// This returns an existing cell or creates one. A new cell is added at column + 1 and row
-        /// + 1, and is then also stored in this row at the original column index.
+        /// This returns an existing cell or creates one at the same column and row.
         /// </summary>
         public Cell GetCell(UInt16 columnNumber, UInt16 rowNumber)
         {
@@ -1111,7 +1108,7 @@ namespace Ease.Excel.Writer
 
                 if (result == null)
                 {
-                    result = this.AddCell((UInt16)(columnNumber + 1), (UInt16)(rowNumber + 1));
+                    result = this.AddCell(columnNumber, rowNumber);
                     row.AddCell(columnNumber, result);
                 }
 
