@@ -3,7 +3,6 @@ namespace Ease.SearchTools.Objects {
     using System;
     using Ease.Core;
     using Ease.Core.Framework;
-    using Ease.Core.Security.Objects;
     
     
     /// <summary>

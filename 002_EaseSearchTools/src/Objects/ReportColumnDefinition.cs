@@ -5,7 +5,6 @@ namespace Ease.SearchTools.Objects {
     using System.Data;
     using Ease.Core;
     using Ease.Core.Framework;
-    using Ease.Core.Security.Objects;
     
     /// -----------------------------------------------------------------------------
     /// <summary>

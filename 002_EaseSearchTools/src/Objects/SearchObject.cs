@@ -6,7 +6,6 @@ using System.Collections;
 using System.Configuration;
 
 using Ease.Core;
-using Ease.Core.Event;
 using Ease.Core.Framework;
 using Ease.Core.DataAccess;
 using Ease.Core.DataAccess.SQL;

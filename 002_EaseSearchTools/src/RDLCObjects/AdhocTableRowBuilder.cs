@@ -1,6 +1,5 @@
 using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using Ease.SearchTools.Objects;
-using Ease.SearchTools.Framework;
 namespace Ease.SearchTools.RDLCObjects
 {
     /// <summary>

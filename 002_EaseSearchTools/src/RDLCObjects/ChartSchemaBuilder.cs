@@ -1,8 +1,8 @@
+using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using egt = Ease.Core.Tools;
 
 namespace Ease.SearchTools.RDLCObjects
 {

@@ -1,6 +1,6 @@
+using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using Ease.SearchTools.Exceptions;
 
 namespace Ease.SearchTools.RDLCObjects
 {

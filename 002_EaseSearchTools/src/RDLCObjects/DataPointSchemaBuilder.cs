@@ -1,15 +1,9 @@
+using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using System;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 
-using Ease.SearchTools.Interfaces;
-using Ease.SearchTools.PropertySheetEditors;
 using Ease.SearchTools.DBObjects;
-using Ease.SearchTools.Reports;
-using Ease.SearchTools.UserControls;
-using Ease.SearchTools.Forms;
-using Ease.SearchTools.Tools;
-using Ease.SearchTools.Exceptions;
 
 namespace Ease.SearchTools.RDLCObjects
 {

@@ -1,7 +1,7 @@
+using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using System;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using Ease.SearchTools.Exceptions;
 
 namespace Ease.SearchTools.RDLCObjects
 {

@@ -1,8 +1,7 @@
+using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using System;
 using System.Windows.Forms;
-using Ease.SearchTools.Exceptions;
 
-using SmartReports = Ease.SearchTools.SmartReports;
 
 namespace Ease.SearchTools.RDLCObjects
 {

@@ -1,8 +1,8 @@
+using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using System;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Drawing;
-using Ease.SearchTools.Exceptions;
 
 namespace Ease.SearchTools.RDLCObjects
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using Ease.SearchTools.Objects;
-using Ease.SearchTools.Framework;
 namespace Ease.SearchTools.RDLCObjects
 {
     /// <summary>

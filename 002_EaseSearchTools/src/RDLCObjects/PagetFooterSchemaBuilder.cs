@@ -1,7 +1,7 @@
+using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using System;
 using System.Windows.Forms;
 
-using Ease.SearchTools.Exceptions;
 using Ease.SearchTools.Objects;
 
 namespace Ease.SearchTools.RDLCObjects

@@ -26,6 +26,7 @@ namespace Ease.SearchTools.RDLCObjects
 		private string _aggregate ;
 		protected ColumnDataTypeEnum _colDataType;
 		private Sortings _sortings = null;
+		private OrderByEnum _sortOrder = OrderByEnum.None;
 		private bool _isUserDefined;
 		private bool _isTableFooter;
 		private string _tableFooterExpression;
@@ -278,6 +279,12 @@ namespace Ease.SearchTools.RDLCObjects
 		{
 			get{return _sortings;}
 			set{_sortings = value ; }
+		}
+
+		public OrderByEnum SortOrder
+		{
+			get{return _sortOrder;}
+			set{_sortOrder = value ; }
 		}
 
 		public Style HeaderStyle 

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 
 using Ease.Core.Framework;
-using Ease.Core.Localization;
 using Ease.SearchTools.Objects;
 
 namespace Ease.SearchTools.RDLCObjects

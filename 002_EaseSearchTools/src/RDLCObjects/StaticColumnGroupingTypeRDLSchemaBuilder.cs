@@ -1,3 +1,4 @@
+using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using System;
 using Ease.Core.Framework;
 using Ease.SearchTools;

@@ -1,3 +1,4 @@
+using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 namespace Ease.SearchTools.RDLCObjects
 {
     internal class SubTotalTypeRDLSchemaBuilder

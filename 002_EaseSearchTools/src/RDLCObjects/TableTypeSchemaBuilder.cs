@@ -3,7 +3,7 @@ using Ease.Core;
 using Ease.Core.Framework;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Rdl = Ease.SearchTools.Report;
+using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 
 namespace Ease.SearchTools.RDLCObjects
 {
