@@ -44,9 +44,9 @@ namespace Ease.Core.Framework
                 _objectState = ObjectState.Modified;
         }
 
-        internal void SetObjectStateSaved()
+        internal void SetObjectState(ObjectState state)
         {
-            _objectState = ObjectState.Saved;
+            _objectState = state;
         }
 
         protected object Clone()
