@@ -94,7 +94,7 @@ namespace Ease.Core.Framework
         /// <summary>
         /// A table with a column per public readable property of itemType and a row per item.
         /// With simpleOnly, properties of other than simple types (numbers, text, dates, enums,
-        /// IDs) are left out; otherwise they stand as objects. IDs are shown as their text.
+        /// IDs) are left out; otherwise they stand as objects. IDs and enums are shown as text.
         /// </summary>
         protected DataTable GetDataTable(string name, Type itemType, bool simpleOnly)
         {
@@ -105,9 +105,9 @@ namespace Ease.Core.Framework
                 if (!property.CanRead || property.GetIndexParameters().Length > 0)
                     continue;
                 Type type = property.PropertyType;
-                if (type == typeof(ID))
+                if (type == typeof(ID) || type.IsEnum)
                     type = typeof(string);
-                else if (!(type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime)))
+                else if (!(type.IsPrimitive || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime)))
                 {
                     if (simpleOnly)
                         continue;
@@ -122,7 +122,7 @@ namespace Ease.Core.Framework
                 foreach (PropertyInfo property in properties)
                 {
                     object value = property.GetValue(item, null);
-                    row[property.Name] = value == null ? DBNull.Value : (value is ID ? value.ToString() : value);
+                    row[property.Name] = value == null ? DBNull.Value : (value is ID || value is Enum ? value.ToString() : value);
                 }
                 table.Rows.Add(row);
             }
