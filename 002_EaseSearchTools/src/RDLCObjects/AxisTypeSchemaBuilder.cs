@@ -112,8 +112,8 @@ namespace Ease.SearchTools.RDLCObjects
 		{
 			//VisibilityAndStyle
 			Rdl.MinorGridLinesType type = new Rdl.MinorGridLinesType();
-			// Visibility is taken from ShowMajorGridLines and not from the minor-line flag.
-			type.Items = new object [] {_axis.ShowMajorGridLines, new StyleTypeRDLSchemaBuilder(_axis.MinorGridLineStyle).StyleType};
+			// Visibility is taken from the minor-line flag, as for the major lines.
+			type.Items = new object [] {_axis.ShowMionorInterval, new StyleTypeRDLSchemaBuilder(_axis.MinorGridLineStyle).StyleType};
 			return type;
 		}
 		#endregion

@@ -24,6 +24,7 @@ namespace Ease.SearchTools.RDLCObjects
 			if(chart != null)
 			{
 				_chart = chart;
+				_dataSetName = dataSetName;
 				// Filters must be built before the chart items, because the items array reads
 				// _filters.
 				CreateFilters(_chart.Filters);
@@ -51,13 +52,13 @@ namespace Ease.SearchTools.RDLCObjects
 											   Rdl.ChartTypeChartElementOutput.Output,			//___ ChartElementOutput
 											   null,											//___ DataElementName
 											   Rdl.ChartTypeDataElementOutput.Auto,				//___ DataElementOutput
-											   "ProvidedDataset",								//___ DataSet Name
+											   _dataSetName,									//___ DataSet Name
 											   _filters,										//___ FilterAndActionsType
 											   _chart.Height > 0 ? string.Format("{0}cm",_chart.Height) : "8cm",//___ height
 											   false,											//___ keepTogether
 											   null,											//___ Label
 											   string.Format("{0}pt",_chart.Left),				//___ left
-											   new LegendSchemaBuilder(_chart.Legend).Legend,	//___ Legend
+											   new LegendSchemaBuilder(_chart.Legend, _chart.ShowLegend).Legend,	//___ Legend
 											   Enum.Parse(typeof(Rdl.ChartTypePalette),_chart.Pellete.ToString()),	//___<Palette >ChartTypePalette</Palette>
 											   false,											//___ PageBreakAtEnd
 											   false,											//___ PageBreak At Start
@@ -67,7 +68,7 @@ namespace Ease.SearchTools.RDLCObjects
 											   Enum.Parse(typeof(Rdl.ChartTypeSubtype),_chart.ChartSubType.ToString()),		//___<Subtype> type of chart 
 											   null,											//___ 3d properties
 											   new TitleSchemaBuilder(_chart.Title,_chart.TitlePosition,_chart.TitleStyle).Title,// Title ,Position ,Style
-											   string.Format("25pt",_chart.Top),	//_____top
+											   string.Format("{0}pt",_chart.Top),	//_____top
 											   Enum.Parse(typeof(Rdl.ChartTypeType),_chart.ChartType.ToString()),		//___ Type(___Chart type Line,Bar ,Pie ,Line ,Bar,Point)
 											   CreateValueAxis(),			//__ Value Axis
 											   null,						//__ Visibility

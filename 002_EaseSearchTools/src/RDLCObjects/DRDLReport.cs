@@ -41,7 +41,7 @@ namespace Ease.SearchTools.RDLCObjects
                     // width of 850 becomes 8.5. The margins are passed through unchanged and
                     // labelled with the "in" unit.
                     CurrentReporContext.Initialize(startUpPath, reportWidth,
-                        report.PaperOrientation,report.ReportPaper.Height/100,report.ReportPaper.Width/100,
+                        report.PaperOrientation,report.ReportPaper.Height/100.0,report.ReportPaper.Width/100.0,
                         report.LeftMargin, report.TopMargin, report.RightMargin, report.BottomMargin, "in");
                     // A null result leaves RdlReportCreated false rather than throwing, because
                     // the builder returns null when any of its three main sections is missing.
@@ -101,7 +101,7 @@ namespace Ease.SearchTools.RDLCObjects
             {
                 // Index 0 is the image name and index 1 is the file path under the startup folder,
                 // which is the order CreateImages reads them in.
-                string[] img = new string[] { sysInfo.ImageName , string.Format("{0}\\{1}", CurrentReporContext.StartupPath , sysInfo.ImageName)};//the second index is the relative path
+                string[] img = new string[] { sysInfo.ImageName , System.IO.Path.Combine(CurrentReporContext.StartupPath , sysInfo.ImageName)};//the second index is the relative path
                 embededImages = this.CreateImages(new string[][] { img });
             }
 
@@ -131,10 +131,10 @@ namespace Ease.SearchTools.RDLCObjects
                     string.Format("{0}in", CurrentReporContext.PageSetupInfo.MaxPossibleContentWidth),
                     string.Format("{0}in", CurrentReporContext.PageSetupInfo.PrintLayoutModeWidth),
                     string.Format("{0}in", CurrentReporContext.PageSetupInfo.PrintLayoutModeHeight),
-					string.Format("{0}cm", _report.TopMargin),
-					string.Format("{0}cm", _report.LeftMargin),
-					string.Format("{0}cm", _report.RightMargin),
-					string.Format("{0}cm", _report.BottomMargin),
+					string.Format("{0}in", _report.TopMargin),
+					string.Format("{0}in", _report.LeftMargin),
+					string.Format("{0}in", _report.RightMargin),
+					string.Format("{0}in", _report.BottomMargin),
                     string.Format("{0}in", CurrentReporContext.PageSetupInfo.MaxPossibleContentWidth),
                     string.Format("{0}in", CurrentReporContext.PageSetupInfo.PrintLayoutModeHeight)
 				};

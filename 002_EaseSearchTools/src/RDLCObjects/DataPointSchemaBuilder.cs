@@ -47,7 +47,7 @@ namespace Ease.SearchTools.RDLCObjects
 											dp.Datalabel.Rotation,
 											dp.Datalabel.Style,
 											(Rdl.DataLabelTypePosition)Enum.Parse(typeof(Rdl.DataLabelTypePosition),dp.Datalabel.Position.ToString()),
-											true
+											data.ShowPointLabel
 											).DataLabel,
 										CreateDataValueType(dp),
 										new MarkerSchemaBuilder(dp.Marker).Marker,

@@ -172,7 +172,7 @@ namespace Ease.SearchTools.RDLCObjects
             XmlDocument doc = new XmlDocument();
             // The element sits in the "rd" prefix and holds the .NET type name of the column, for
             // example System.String.
-            XmlElement datefield = doc.CreateElement("rd", "TypeName", "Don't Know");
+            XmlElement datefield = doc.CreateElement("rd", "TypeName", "http://schemas.microsoft.com/SQLServer/reporting/reportdesigner");
             datefield.InnerText = dataColumn.DataType.ToString();
 
             Rdl.FieldType field = new Rdl.FieldType();

@@ -828,20 +828,20 @@ namespace Ease.SearchTools.RDLCObjects
 				{
 					_styleType = new Rdl.StyleType();
 					
-					// This list has 16 entries, and each one lines up with the element name at the
+					// This list has 17 entries, and each one lines up with the element name at the
 					// same position in ItemsElementName below. A padding value of zero or less is
 					// replaced by 0.02, so a PaddingLeft of 0 is written as "0.02cm". The format
 					// entry is null when FormatString is empty, and style.FormatString must not be
 					// null.
 					_styleType.Items = new object[]{style.BackGroundColor, CreateBorderColorStyleWidth(style.BorderColor),
 						CreateBorderColorStyleWidth(style.BorderStyle), style.FontName, string.Format("{0}", style.FontSize), 
-						style.FontWeight, style.TextAlign, style.VerticalAlign, style.TxtDecoration,
+						style.FontWeight, style.FontStyle, style.TextAlign, style.VerticalAlign, style.TxtDecoration,
 						string.Format("{0}cm", (style.PaddingLeft > 0 ? style.PaddingLeft : 0.02)), string.Format("{0}cm",(style.PaddingTop > 0 ? style.PaddingTop : 0.02)),
 						string.Format("{0}cm",(style.PaddingRight > 0 ? style.PaddingRight : 0.02)), string.Format("{0}cm",(style.PaddingBottom > 0 ? style.PaddingBottom: 0.02)),
 						CreateBorderColorStyleWidth(string.Format("{0}pt",style.BorderWidth)),style.ForeColor, (!style.FormatString.Equals(string.Empty))?style.FormatString:null}; 
 						
 					_styleType.ItemsElementName = new Rdl.ItemsChoiceType5[] {Rdl.ItemsChoiceType5.BackgroundColor, Rdl.ItemsChoiceType5.BorderColor, Rdl.ItemsChoiceType5.BorderStyle,
-					Rdl.ItemsChoiceType5.FontFamily, Rdl.ItemsChoiceType5.FontSize, Rdl.ItemsChoiceType5.FontWeight, Rdl.ItemsChoiceType5.TextAlign, 
+					Rdl.ItemsChoiceType5.FontFamily, Rdl.ItemsChoiceType5.FontSize, Rdl.ItemsChoiceType5.FontWeight, Rdl.ItemsChoiceType5.FontStyle, Rdl.ItemsChoiceType5.TextAlign, 
 					Rdl.ItemsChoiceType5.VerticalAlign, Rdl.ItemsChoiceType5.TextDecoration,Rdl.ItemsChoiceType5.PaddingLeft,
 					Rdl.ItemsChoiceType5.PaddingTop,Rdl.ItemsChoiceType5.PaddingRight, Rdl.ItemsChoiceType5.PaddingBottom,Rdl.ItemsChoiceType5.BorderWidth,
 					Rdl.ItemsChoiceType5.Color, Rdl.ItemsChoiceType5.Format};

@@ -13,14 +13,16 @@ namespace Ease.SearchTools.RDLCObjects
 	{
 
 		private Legend _legend ;
+		private bool _visible;
 		private bool _isLegendSchamCreated = false;
 		private Rdl.LegendType _rdlLegend = null;
 
-		internal LegendSchemaBuilder(Legend	 legend)
+		internal LegendSchemaBuilder(Legend	 legend, bool visible)
 		{
 			if(legend != null)
 			{
 				_legend = legend;
+				_visible = visible;
 				PrepareLegend();
 			}
 			else
@@ -35,13 +37,13 @@ namespace Ease.SearchTools.RDLCObjects
 			if(_legend != null)
 			{
 				_rdlLegend = new Rdl.LegendType();
-				// The legend is always marked visible. The five items pair by index with the
-				// element names below.
-				_rdlLegend.Items = new object[]{true ,
+				// The legend is visible as the chart's ShowLegend says. The five items pair by
+				// index with the element names below.
+				_rdlLegend.Items = new object[]{_visible ,
 												  _legend.DisplayInside,
 												  Enum.Parse(typeof(Rdl.LegendTypeLayout),_legend.Layout.ToString()),
 												  Enum.Parse(typeof(Rdl.LegendTypePosition),_legend.Position.ToString()),
-												  _legend.Style
+												  new StyleTypeRDLSchemaBuilder(_legend.Style).StyleType
 											  };
 
 				_rdlLegend.ItemsElementName = new Rdl.ItemsChoiceType24[]{Rdl.ItemsChoiceType24.Visible,

@@ -80,9 +80,9 @@ namespace Ease.SearchTools.RDLCObjects
 			Rdl.TextboxType txtBox = new Rdl.TextboxType();
 
 			txtBox.Name =  name;
-			// The box is the content width minus 0.125in, e.g. 8.5 gives 8.375in, with zero height
-			// and top. It grows to fit two lines.
-			txtBox.Items = new object[]{string.Format("{0}in",CurrentReporContext.PageSetupInfo.MaxPossibleContentWidth - 0.125),"0.0in","0.0in",top,expression,StyleTypeRDLSchemaBuilder.CreateStyle(
+			// The box is the content width minus 0.125in, e.g. 8.5 gives 8.375in, with zero height,
+			// at the given top and left. It grows to fit two lines.
+			txtBox.Items = new object[]{string.Format("{0}in",CurrentReporContext.PageSetupInfo.MaxPossibleContentWidth - 0.125),"0.0in",top,left,expression,StyleTypeRDLSchemaBuilder.CreateStyle(
 															FontFamily	//Font Family
 														   ,FontSize	//Size
 														   ,FontWeight 	//Weight

@@ -205,7 +205,12 @@ namespace Ease.SearchTools.RDLCObjects
             // An unassigned ID reads as 0.
             get { return base.ID.IsUnassigned ? 0 : base.ID.Integer; }
 
-            set { _idForSerialize = base.ID.IsUnassigned ? 0 : base.ID.Integer; }
+            set
+            {
+                _idForSerialize = value;
+                if (base.ID.IsUnassigned && _idForSerialize > 0)
+                    base.SetID(ID.FromInteger(_idForSerialize));
+            }
         }
 
         [DBField("Title", true)]

@@ -63,8 +63,8 @@ namespace Ease.SearchTools.RDLCObjects
                         // Fixed detail row height, used whatever font size the column has.
                         column.ColumnHeight = 11;
                         column.ColumnName = item.ColumnAlias;
-                        // Converts centimetres to inches, for example 10 cm becomes 3.937 in.
-                        column.ColumnWidth = item.ColumnWidth * 0.3937;
+                        // Kept in centimetres, the unit the builders write ColumnWidth in.
+                        column.ColumnWidth = item.ColumnWidth;
 
                         #region DetailStyle
                         column.DetailStyle = new Style(

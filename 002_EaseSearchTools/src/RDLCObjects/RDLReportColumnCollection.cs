@@ -143,9 +143,8 @@ namespace Ease.SearchTools.RDLCObjects
         /// <param name="rcID"></param>
         public void Remove(ID rcID)
         {
-            // Items are treated as ReportColumn; the first with a matching ID is removed and later
-            // duplicates stay.
-            foreach(ReportColumn rc in this)
+            // The first item with a matching ID is removed and later duplicates stay.
+            foreach(RDLReportColumn rc in this)
             {
                 if (rc.ID == rcID)
                 {

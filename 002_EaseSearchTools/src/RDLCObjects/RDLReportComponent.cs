@@ -90,9 +90,8 @@ namespace Ease.SearchTools.RDLCObjects
             }
             set
             {
-                // The incoming value is not read. It is taken from the current ID, so it is 0
-                // whenever the ID is unassigned.
-                _idForSerialize = (base.ID.IsUnassigned) ? 0 : ID.Integer;
+                // On deserialisation the ID is set once, from a positive value.
+                _idForSerialize = value;
 
                 if ( base.ID.IsUnassigned && _idForSerialize > 0 )
                 {

@@ -222,7 +222,7 @@ namespace Ease.SearchTools.RDLCObjects
                         ColumHeaderGroup dummyGroup = new ColumHeaderGroup();
                         dummyGroup.Caption = String.Empty;
                         dummyGroup.DummyGroup = true;
-                        if (valueMax - dummyGroup.Depth > 1)
+                        if (valueMax - item.Depth > 1)
                         {
                             //Start adding nested dummy groups
                             ColumHeaderGroup child = AddDummyGroup(dummyGroup, 3, valueMax - item.Depth);
@@ -234,6 +234,7 @@ namespace Ease.SearchTools.RDLCObjects
                         }
                         else
                         {
+                            dummyGroup.ChildGroups = new ColumHeaderGroups();
                             dummyGroup.ChildGroups.Add(item);
                         }
                         realigned.Add(dummyGroup);

@@ -1071,9 +1071,10 @@ namespace Ease.SearchTools.RDLCObjects
         }
 
         /// <summary>
-        /// Group items are added in this order, when present: filters, sorting, grouping, header.
-        /// Absent parts are skipped, so the array holds only the parts that were built. Returns
-        /// null for a null column.
+        /// Group items are added in this order, when present: sorting, grouping, header (only
+        /// when the column shows its group header). The filters go into the grouping. Absent
+        /// parts are skipped, so the array holds only the parts that were built. Returns null for
+        /// a null column.
         /// </summary>
         private Rdl.TableGroupType CreateTableGroup(TableGroupTypeColumn groupColumn)
         {
@@ -1082,12 +1083,6 @@ namespace Ease.SearchTools.RDLCObjects
 
             if (groupColumn != null)
             {
-                Rdl.FiltersType filters = CreateGroupFilters(groupColumn.Filters);
-                if (filters != null)
-                {
-                    items.Add(filters);
-                }
-
                 Rdl.SortingType sortings = CreateSortingType(groupColumn.Sortings);
                 if (sortings != null)
                 {
@@ -1101,7 +1096,7 @@ namespace Ease.SearchTools.RDLCObjects
                 }
 
                 Rdl.HeaderType hType = CreateHeaderType(groupColumn);
-                if (hType != null)
+                if (hType != null && groupColumn.ShowGroupHeader)
                 {
                     items.Add(hType);
                 }
