@@ -129,8 +129,8 @@ namespace Ease.SearchTools.Objects
                         ComplexRDLReportColumn complexItem = (ComplexRDLReportColumn)_columns[i];
                         // Complex columns become computed double columns from the token
                         // expression, which ADO.NET evaluates over the columns of this output
-                        // table.
-                        DataColumn oComputedColumn = new DataColumn(_columns[i].ColumnName, typeof(double), complexItem.TokenExpression);
+                        // table; one captioned "Serial No" is a plain column filled below.
+                        DataColumn oComputedColumn = complexItem.ColumnCaption == "Serial No" ? new DataColumn(_columns[i].ColumnName, typeof(double)) : new DataColumn(_columns[i].ColumnName, typeof(double), complexItem.TokenExpression);
                         oPreparedTable.Columns.Add(oComputedColumn);
                     }
                     else if (_columns[i] is MonoRDLReportColumn)
@@ -140,13 +140,12 @@ namespace Ease.SearchTools.Objects
                     }
                 }
 
-                // Values are copied by position: output column j is matched to _columns[j]. This
-                // holds only while every report column adds exactly one output column in the same
-                // order.
+                // Values are copied by name for each report column; a joined column has no output
+                // column and is passed over.
                 foreach (DataRow oRawRow in _dataTable.Rows)
                 {
                     oPreparedTable.Rows.Add(oPreparedTable.NewRow());
-                    for (int j = 0; j < oPreparedTable.Columns.Count; j++)
+                    for (int j = 0; j < _columns.Count; j++)
                     {
                         RDLReportColumn searchColumn = _columns[j];
                         // A complex column captioned "Serial No" takes its value from the raw row

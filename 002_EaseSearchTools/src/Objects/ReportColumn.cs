@@ -498,8 +498,8 @@ namespace Ease.SearchTools.Objects
 			_rcdIDs = new Hashtable();
 		}
 		/// <summary>
-		/// Looks up by definition ID in _rcdIDs. Add and InsertAt never put entries there, so only
-		/// entries added elsewhere are found.
+		/// Looks up by definition ID in _rcdIDs, which Add and InsertAt fill with each item's
+		/// ColumnID.
 		/// </summary>
 		public bool Contains(ID rcdID)
 		{
@@ -508,10 +508,12 @@ namespace Ease.SearchTools.Objects
 		public void InsertAt(int index, ReportColumn item)
 		{
 			this.InnerList.Insert(index, item);
+			_rcdIDs[item.ColumnID] = item;
 		}
 		public void Add(ReportColumn item)
 		{
 			this.AddItem(item);
+			_rcdIDs[item.ColumnID] = item;
 		}
 		public ReportColumn this[ID id]
 		{
@@ -646,7 +648,7 @@ namespace Ease.SearchTools.Objects
 			get
 			{
 				//lazy initialization
-				if (_column == null && _columnID !=null && _columnID.Integer > 0){ _reportColumn = new ReportColumn(); }
+				if (_reportColumn == null && _reportColumnID !=null && _reportColumnID.Integer > 0 && Report != null){ _reportColumn = Report.Columns[_reportColumnID]; }
 				return _reportColumn;
 			}
 			set

@@ -614,7 +614,7 @@ namespace Ease.SearchTools.Objects {
         public IUDControl GetUDControl()  {
             IUDControl uDControl = null;
             if (this.IsUDControl)  {
-                Assembly aAssem = Assembly.LoadFrom(Environment.CurrentDirectory+"\\"+this._assemblyName);
+                Assembly aAssem = Assembly.LoadFrom(System.IO.Path.Combine(Environment.CurrentDirectory, this._assemblyName));
                 Type aType = aAssem.GetType(_udControlName);
                 ConstructorInfo constructorInfoObj = aType.GetConstructor(new Type[]{});
                 uDControl = (IUDControl) constructorInfoObj.Invoke(null);
@@ -641,9 +641,8 @@ namespace Ease.SearchTools.Objects {
                 switch (DataType)  {
                     case ColumnDataTypeEnum.String:
                         if (this.Operator.ToLower().IndexOf("in")!=-1)  {
-                            if (Values.Contains("'")) Values = Values.Replace("'", "''");
                             sLikeResult = string.Empty;
-                            foreach (string stmpstr in Values.Split(','))  {
+                            foreach (string stmpstr in Values.Replace("'", "''").Split(','))  {
                                 sLikeResult += sLikeResult.Length>0 ? ", " : "";
                                 sLikeResult += string.Format("'{0}'", stmpstr.Trim());
                             }
@@ -698,7 +697,7 @@ namespace Ease.SearchTools.Objects {
             switch (DataType)  {
                 case ColumnDataTypeEnum.String:
                     if (this.Operator.ToLower().IndexOf("in")!=-1)  {
-                        returnStr = this.TableName+":"+this.Values;
+                        returnStr = this.ColumnName+":"+this.Values;
                         return returnStr;
                     } else if (this.Operator.ToLower().IndexOf("like")!=-1) {
                         return GetForLikeSQL(Values);
@@ -736,7 +735,7 @@ namespace Ease.SearchTools.Objects {
         }
         
         private string GetForInSQL(string values)  {
-            if (this.PickerType != PickerTypeEnum.UserDefined)
+            if (this.IsThisPicker && this.PickerType != PickerTypeEnum.UserDefined)
             {
                 return string.Format("{0}.{1} {2} ({3})", "["+this.TableName+"]", this.ValueMemberColumnName, this.Operator, values);
             }

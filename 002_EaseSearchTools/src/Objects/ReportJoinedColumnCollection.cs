@@ -53,8 +53,7 @@ namespace Ease.SearchTools.Objects
 
 		public void Remove(ReportJoinedColumn item)
 		{
-			// The ColumnID index is not updated here, so Contains can still report a removed
-			// column.
+			_rcIDs.Remove(item.ColumnID);
 			RemoveItem(item);
 		}
 

@@ -266,7 +266,7 @@ namespace Ease.SearchTools.Objects
                             len_col = len_col + spstr.Length;
                             str_last_col = string.Empty ;
                             if(((len_col  + 1)< rc.ColumnName.Length))
-                                str_last_col = Global.Mid(rc.ColumnName, len_col   ,1);
+                                str_last_col = Global.Mid(rc.ColumnName, len_col++   ,1);
                             if ((spstr.IndexOf("(", 0) != -1))
                             {
                                string str_assembly = spstr.Replace("(",string.Format ("({0}.", rc.TableName).Trim());
@@ -276,7 +276,7 @@ namespace Ease.SearchTools.Objects
                             {
 
                                 if (spstr.IndexOf(")", 0) != -1)
-                                    str_col = str_col + string.Format("{0}.{1}", rc.TableName.Trim(), spstr.Trim());
+                                    str_col = str_col + string.Format("{0}.{1}{2}", rc.TableName.Trim(), spstr.Trim(), str_last_col);
                                 else
                                     str_col = str_col + string.Format("{0}.{1}{2}", rc.TableName, spstr.Trim(), str_last_col);
                             }
@@ -285,16 +285,16 @@ namespace Ease.SearchTools.Objects
                         if (rc.Aggregate.Trim().Length > 0 && rc.Aggregate.Trim().IndexOf("YEAREXPRESSION") > -1)
                         {
                             if (dataBaseName == "Oracle")
-                                cols += string.Format("TO_CHAR({0},'yyyy') as {1} ", str_col, rc.ColumnCode  );
+                                cols += string.Format("{0} as {1} ", GroupedBy(ref groupBy, string.Format("TO_CHAR({0},'yyyy')", str_col)), rc.ColumnCode);
                             else if (dataBaseName == "SQL")
-                                cols += string.Format("Year({0}) as {1} ", str_col, rc.ColumnCode);
+                                cols += string.Format("{0} as {1} ", GroupedBy(ref groupBy, string.Format("Year({0})", str_col)), rc.ColumnCode);
                         }
                         else if (rc.Aggregate.Trim().Length > 0 && rc.Aggregate.Trim().IndexOf("MONTHEXPRESSION") > -1)
                         {
                             if (dataBaseName == "Oracle")
-                                cols += string.Format("TO_CHAR({0},'MON yyyy') as {1} ", str_col, rc.ColumnCode );
+                                cols += string.Format("{0} as {1} ", GroupedBy(ref groupBy, string.Format("TO_CHAR({0},'MON yyyy')", str_col)), rc.ColumnCode);
                             else if (dataBaseName == "SQL")
-                                cols += string.Format("substring(convert(varchar(20),{0},107),1,3) as {1} ", str_col, rc.ColumnCode );
+                                cols += string.Format("{0} as {1} ", GroupedBy(ref groupBy, string.Format("substring(convert(varchar(20),{0},107),1,3)", str_col)), rc.ColumnCode);
                         }
                         else if (rc.Aggregate.Trim().Length > 0 && rc.Aggregate.Trim().IndexOf("None") == -1)
                         {
@@ -503,7 +503,7 @@ namespace Ease.SearchTools.Objects
                                 len_col = len_col + spstr.Length;
                                 str_last_col = string.Empty;
                                 if (((len_col + 1) < rc.ColumnName.Length))
-                                    str_last_col = Global.Mid(rc.ColumnName, len_col, 1);
+                                    str_last_col = Global.Mid(rc.ColumnName, len_col++, 1);
                                 if ((spstr.IndexOf("(", 0) != -1))
                                 {
                                     string str_assembly = spstr.Replace("(", string.Format("({0}.", rc.TableName).Trim());
@@ -513,7 +513,7 @@ namespace Ease.SearchTools.Objects
                                 {
 
                                     if (spstr.IndexOf(")", 0) != -1)
-                                        str_col = str_col + string.Format("{0}.{1}", "[" + rc.TableName.Trim() + "]", spstr.Trim());
+                                        str_col = str_col + string.Format("{0}.{1}{2}", "[" + rc.TableName.Trim() + "]", spstr.Trim(), str_last_col);
                                     else
                                         str_col = str_col + string.Format("{0}.{1}{2}", "[" + rc.TableName + "]", spstr.Trim(), str_last_col);
                                 }
@@ -523,16 +523,16 @@ namespace Ease.SearchTools.Objects
                         if (rc.Aggregate.Trim().Length > 0 && rc.Aggregate.Trim().IndexOf("YEAREXPRESSION") > -1)
                         {
                             if (dataBaseName == "Oracle")
-                                cols += string.Format("TO_CHAR({0},'yyyy') as {1} ", str_col, rc.ColumnCode);
+                                cols += string.Format("{0} as {1} ", GroupedBy(ref groupBy, string.Format("TO_CHAR({0},'yyyy')", str_col)), rc.ColumnCode);
                             else if (dataBaseName == "SQL")
-                                cols += string.Format("Year({0}) as {1} ", str_col, rc.ColumnCode);
+                                cols += string.Format("{0} as {1} ", GroupedBy(ref groupBy, string.Format("Year({0})", str_col)), rc.ColumnCode);
                         }
                         else if (rc.Aggregate.Trim().Length > 0 && rc.Aggregate.Trim().IndexOf("MONTHEXPRESSION") > -1)
                         {
                             if (dataBaseName == "Oracle")
-                                cols += string.Format("TO_CHAR({0},'MON yyyy') as {1} ", str_col, rc.ColumnCode);
+                                cols += string.Format("{0} as {1} ", GroupedBy(ref groupBy, string.Format("TO_CHAR({0},'MON yyyy')", str_col)), rc.ColumnCode);
                             else if (dataBaseName == "SQL")
-                                cols += string.Format("substring(convert(varchar(20),{0},107),1,3) as {1} ", str_col, rc.ColumnCode);
+                                cols += string.Format("{0} as {1} ", GroupedBy(ref groupBy, string.Format("substring(convert(varchar(20),{0},107),1,3)", str_col)), rc.ColumnCode);
                         }
                         else if (rc.Aggregate.Trim().Length > 0 && rc.Aggregate.Trim().IndexOf("None") == -1)
                         {
@@ -678,6 +678,16 @@ namespace Ease.SearchTools.Objects
         public static string GetSearchString(ReportColumnDefinitionCollection srcs)
         {
             return srcs.GetSearchString(srcs);
+        }
+
+        /// <summary>
+        /// Adds a year or month expression to the GROUP BY list, which a grouped query needs for
+        /// every column that is not aggregated, and returns the expression.
+        /// </summary>
+        private static string GroupedBy(ref string groupBy, string expression)
+        {
+            groupBy += (groupBy.Length > 0 ? ", " : "") + expression;
+            return expression;
         }
 
         #endregion
