@@ -34,7 +34,7 @@ namespace Ease.Tests
             relation.MasterColumn1Name = "CustomerID";
             relation.LinkTableName = "TOrders";
             relation.LinkColumn1Name = "CustomerID";
-            if (!RelationCollection.Get().Cast<Relation>().Any(r => r.JoinSQL == "TCustomers.CustomerID=TOrders.CustomerID"))
+            if (!new RelationService().Get().Cast<Relation>().Any(r => r.JoinSQL == "TCustomers.CustomerID=TOrders.CustomerID"))
                 relation.Save();
         }
 
