@@ -3,10 +3,11 @@
 # this starts CUPS (when it is not running) with a PDF queue from printer-driver-cups-pdf as
 # the default printer.
 set -e
-if ! lpstat -r >/dev/null 2>&1; then
+running() { lpstat -r 2>/dev/null | grep -q "is running"; }
+if ! running; then
     cupsd
     for i in $(seq 1 30); do
-        lpstat -r >/dev/null 2>&1 && break
+        running && break
         sleep 1
     done
 fi
