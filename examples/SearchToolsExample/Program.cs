@@ -39,8 +39,7 @@ namespace SearchToolsExample
             relation.MasterColumn1Name = "CustomerID";
             relation.LinkTableName = "Orders";
             relation.LinkColumn1Name = "CustomerID";
-            if (RelationCollection.Get().Get("Customers", "Orders").Count == 0)
-                relation.Save();
+            relation.Save();
 
             ReportColumnDefinitionCollection columns = new ReportColumnDefinitionCollection();
             columns.Add(name);
@@ -207,10 +206,12 @@ namespace SearchToolsExample
         }
 
         /// <summary>
-        /// The data the reports are about; a real installation has its own.
+        /// The data the reports are about; a real installation has its own. The relation of an
+        /// earlier run goes too, as it is saved again below.
         /// </summary>
         static void CreateSampleData()
         {
+            DataAccessHelper.ExecuteNonQuery("DELETE FROM Relation WHERE MasterTableName = 'Customers' AND LinkTableName = 'Orders'");
             DataAccessHelper.ExecuteNonQuery("DROP TABLE IF EXISTS Orders, Customers");
             DataAccessHelper.ExecuteNonQuery("CREATE TABLE Customers (CustomerID INT PRIMARY KEY, Name VARCHAR(50), Region VARCHAR(20))");
             DataAccessHelper.ExecuteNonQuery("CREATE TABLE Orders (OrderID INT PRIMARY KEY, CustomerID INT, Amount DECIMAL(10,2), OrderDate DATE)");
