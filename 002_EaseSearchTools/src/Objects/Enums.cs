@@ -1,5 +1,3 @@
-using System;
-
 namespace Ease.SearchTools.Objects
 {
     // The numbers of the enums kept in the database are fixed: reordering the members would
@@ -39,16 +37,14 @@ namespace Ease.SearchTools.Objects
     /// </summary>
     public enum ColumnAlignmentEnum
     {
-        General = 0,
-        Left = 1,
-        Center = 2,
-        Right = 3
+        Left = 0,
+        Center = 1,
+        Right = 2
     }
 
     public enum SerialTypeEnum
     {
-        None = 0,
-        Numeric = 1
+        None = 0
     }
 
     public enum PaperOrientationEnum
@@ -125,9 +121,7 @@ namespace Ease.SearchTools.Objects
     public enum TextDecorationEnum
     {
         None,
-        Underline,
-        Overline,
-        LineThrough
+        Underline
     }
 
     /// <summary>
@@ -136,10 +130,7 @@ namespace Ease.SearchTools.Objects
     public enum BorderStyleEnum
     {
         None,
-        Dotted,
-        Dashed,
-        Solid,
-        Double
+        Solid
     }
 
     /// <summary>

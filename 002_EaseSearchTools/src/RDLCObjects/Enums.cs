@@ -84,8 +84,7 @@ namespace Ease.SearchTools.RDLCObjects
 
     public enum ChartSeriesTypePlotType
     {
-        Auto,
-        Line
+        Auto
     }
 
     public enum DataLabelTypePosition
