@@ -58,9 +58,10 @@ namespace Ease.Tests
             group.Name = "Sales";
             group.Save();
 
-            Assert.Equal("Sales", new ReportType().Get(ID.FromInteger(group.GroupID)).Name);
+            ReportType read = new ReportType().Get(ID.FromInteger(group.GroupID));
+            Assert.Equal("Sales", read.Name);
             Assert.Contains(ReportTypeCollection.Get().Cast<ReportType>(), t => t.GroupID == group.GroupID);
-            group.Delete();
+            read.Delete();
             Assert.Null(new ReportTypeService().Get(group.ID));
         }
 

@@ -139,27 +139,23 @@ namespace Ease.Core.DataAccess
         /// </summary>
         public static List<T> Load<T>(string condition, params object[] values) where T : BusinessObject
         {
-            return Load<T>(typeof(T), null, condition, values);
-        }
-
-        public static List<T> Load<T>(Type type, string keyColumn, string condition, params object[] values) where T : BusinessObject
-        {
-            DBTableAttribute table = GetTable(type);
-            keyColumn = keyColumn ?? table.Keys[0];
+            DBTableAttribute table = GetTable(typeof(T));
             List<T> items = new List<T>();
             foreach (DataRow row in DataAccessHelper.GetDataTable("SELECT * FROM [" + table.TableName + "] " + condition, values).Rows)
-                items.Add((T)FromRow(type, row, keyColumn));
+                items.Add((T)FromRow(typeof(T), row, table.Keys[0]));
             return items;
         }
 
         /// <summary>
-        /// A new object of type from a row of its table, its ID from the key column.
+        /// A new object of type from a row of its table. Its ID comes from the key column unless
+        /// a property already gave it one (a report group's ID is its GroupID).
         /// </summary>
         public static BusinessObject FromRow(Type type, DataRow row, string keyColumn)
         {
             BusinessObject item = (BusinessObject)Activator.CreateInstance(type, true);
             Fill(item, row);
-            item.SetID(ID.FromString(row[keyColumn].ToString()));
+            if (item.ID.IsUnassigned)
+                item.SetID(ID.FromString(row[keyColumn].ToString()));
             item.SetObjectState(ObjectState.Saved);
             return item;
         }
