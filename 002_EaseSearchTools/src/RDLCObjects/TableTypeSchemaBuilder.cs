@@ -606,32 +606,6 @@ namespace Ease.SearchTools.RDLCObjects
         }
 
         /// <summary>
-        /// Same mapping as CreateFilters, but the result is returned for one group instead of
-        /// stored on the table. Returns null for a null or empty collection.
-        /// </summary>
-        private Rdl.FiltersType CreateGroupFilters(Filters filters)
-        {
-            Rdl.FiltersType retVal = null;
-
-            if (filters != null && filters.Count > 0)
-            {
-                retVal = new Rdl.FiltersType();
-                retVal.Filter = new Rdl.FilterType[filters.Count];
-
-                for (int i = 0; i < filters.Count; i++)
-                {
-                    FilterTypeRDLSchemaBuilder filterObj = new FilterTypeRDLSchemaBuilder(filters[i]);
-                    if (filterObj.FilterTypeCreated)
-                    {
-                        retVal.Filter[i] = filterObj.FilterType;
-                    }
-                }
-            }
-
-            return retVal;
-        }
-
-        /// <summary>
         /// A footer is emitted only when at least one selected column is flagged as a footer
         /// column. With no flagged columns the table has no Footer element.
         /// </summary>
