@@ -33,11 +33,6 @@ namespace Ease.Excel.Common
             get { return (STGTY)_bytes[0x42]; }
         }
 
-        internal DECOLOR EntryColor
-        {
-            get { return (DECOLOR)_bytes[0x43]; }
-        }
-
         internal uint LeftSiblingSid
         {
             get { return BitConverter.ToUInt32(_bytes, 0x44); }
@@ -51,16 +46,6 @@ namespace Ease.Excel.Common
         internal uint ChildSid
         {
             get { return BitConverter.ToUInt32(_bytes, 0x4C); }
-        }
-
-        internal uint StreamFirstSector
-        {
-            get { return BitConverter.ToUInt32(_bytes, 0x74); }
-        }
-
-        internal uint StreamSize
-        {
-            get { return BitConverter.ToUInt32(_bytes, 0x78); }
         }
 
         internal XlsDirectoryEntry LeftSibling { get; set; }

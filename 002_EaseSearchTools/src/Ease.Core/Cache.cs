@@ -11,12 +11,13 @@ namespace Ease.Core.Framework
     /// </summary>
     public class Cache
     {
-        private readonly Type _ownerType;
         private readonly Hashtable _store = new Hashtable();
 
+        /// <summary>
+        /// The owner type only names whose cache this is; each instance keeps its own store.
+        /// </summary>
         public Cache(Type ownerType)
         {
-            _ownerType = ownerType;
         }
 
         public object this[string key, params object[] args]
