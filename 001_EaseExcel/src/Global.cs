@@ -247,12 +247,12 @@ namespace Ease.Excel
         public static bool IsNumeric(string s)
         {
             s = s.Trim();
-            if (s.StartsWith("+"))
+            if (s.StartsWith("+") || s.StartsWith("-"))
             {
                 s = s.Substring(1);
             }
             // Every char must be a digit or '.'. More than one '.' still passes; an empty string,
-            // or a lone '+', is not a number.
+            // or a lone sign, is not a number.
             if (s.Length == 0) return false;
             foreach (char iChar in s)
             {

@@ -43,6 +43,33 @@ namespace Ease.Tests
         }
 
         [Fact]
+        public void MultiplyAndDivideGoLeftToRight()
+        {
+            WorkBook book = new WorkBook();
+            WorkSheet ws = book.CreateSheet("Order");
+            ws.AddCell(0, 0, 400);
+            ws.AddCell(0, 1, 20);
+            ws.AddCell(0, 2, 2);
+            ws.AddCell(1, 0, "=A1/A2*A3");
+            Biff biff = new Biff(book);
+
+            Assert.Equal(40.0, biff.Value(0, 1, 0));
+            // A1 A2 tDiv A3 tMul: the division comes before the third operand.
+            Assert.Equal(0x06, biff.Sheet(0).Cell(1, 0).Value[22 + 10]);
+        }
+
+        [Fact]
+        public void NegativeFormulaResultsAreSaved()
+        {
+            WorkBook book = new WorkBook();
+            WorkSheet ws = book.CreateSheet("Loss");
+            ws.AddCell(1, 0, 50000);
+            ws.AddCell(1, 1, 62000.5);
+            ws.AddCell(1, 2, "=B1-B2");
+            Assert.Equal(-12000.5, new Biff(book).Value(0, 1, 2));
+        }
+
+        [Fact]
         public void SheetReferencesKeepEveryLetterAndAreaTokensTheirLength()
         {
             WorkBook book = new WorkBook();
@@ -193,6 +220,18 @@ namespace Ease.Tests
             Assert.NotEmpty(biff.All(0x003C));
             Assert.Equal(texts, biff.SharedStrings());
             Assert.Equal(texts[599], biff.Value(0, 0, 599));
+        }
+
+        [Fact]
+        public void AFailedActiveSheetLeavesTheNextOneToTakeEffect()
+        {
+            WorkBook book = new WorkBook();
+            book.CreateSheet("Jan");
+            book.CreateSheet("Feb");
+            book.CreateSheet("Mar");
+            Assert.ThrowsAny<Exception>(() => book.SetActiveSheet("Apr"));
+            book.SetActiveSheet("Mar");
+            Assert.Equal(2, BitConverter.ToUInt16(new Biff(book).First(0x003D), 10));
         }
 
         [Fact]

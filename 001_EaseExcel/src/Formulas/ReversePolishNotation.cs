@@ -116,11 +116,11 @@ namespace Ease.Excel.Formulas
                 else if (expression.Equals("*") || expression.Equals("/")) // Left to Right
                 {
 
-                    // Only a pending ^ at the same depth is popped. + and - stay below, which
-                    // gives * and / the higher precedence.
+                    // A pending ^, * or / at the same depth is popped (left to right). + and -
+                    // stay below, which gives * and / the higher precedence.
                     while (Pop())
                     {
-                        if (_level == _curLevel && _op.Equals("^"))
+                        if (_level == _curLevel && (_op.Equals("^") || _op.Equals("*") || _op.Equals("/")))
                         {
                             RPNStack.Add(_op);
                         }

@@ -431,14 +431,14 @@ namespace Ease.Excel.Writer
 
 		public void SetActiveSheet(string sheetName)
 		{
-			// Only the first call has any effect. The flag is set before validation, so a failed
-			// call still blocks later calls, including the one in Save.
+			// Only the first call that finds its sheet has any effect, so a failed call blocks
+			// neither later calls nor the one in Save.
 			if (_activeSheetSet)
 				return;
-			_activeSheetSet = true;
 			int sheetIndex = _sheets.GetIndex(sheetName);
 			if (sheetIndex > -1) {
 				WorkSheet ws = _sheets[sheetIndex];
+				_activeSheetSet = true;
 				ws.Selected = true;
 				_window1.ActiveTab = (ushort)sheetIndex;
 			} else {
@@ -449,10 +449,10 @@ namespace Ease.Excel.Writer
 		{
             if (_activeSheetSet)
 				return;
-			_activeSheetSet = true;
-			// A negative index throws. The flag is already set at this point.
+			// A negative index throws, and the flag stays unset.
 			if (sheetIndex > -1) {
 				WorkSheet ws = _sheets[sheetIndex];
+				_activeSheetSet = true;
 				_window1.ActiveTab = (ushort)sheetIndex;
 				ws.Selected = true;
 			} else {
