@@ -1,7 +1,8 @@
 #!/usr/bin/env bash
 # Starts a private MariaDB server (the stand-in for SQL Server) on 127.0.0.1:3307 unless one is
 # answering there, then creates the database easereports and its user ease and loads
-# schema.sql into it once. The settings in ../app.config point at this server.
+# schema.sql into it once. The settings in ../app.config point at this server. Table names are
+# compared without case, as SQL Server compares them (lower_case_table_names=1).
 set -e
 here="$(cd "$(dirname "$0")" && pwd)"
 port=3307
@@ -11,9 +12,10 @@ client="mariadb --protocol=tcp --host=127.0.0.1 --port=$port"
 if ! $client -uroot -e 'SELECT 1' >/dev/null 2>&1; then
     if [ ! -d "$data/mysql" ]; then
         mkdir -p "$data"
-        mariadb-install-db --user=root --datadir="$data" --auth-root-authentication-method=normal >/dev/null
+        mariadb-install-db --user=root --datadir="$data" --auth-root-authentication-method=normal \
+            --lower-case-table-names=1 >/dev/null
     fi
-    mariadbd --user=root --datadir="$data" --port=$port --bind-address=127.0.0.1 \
+    mariadbd --user=root --datadir="$data" --port=$port --bind-address=127.0.0.1 --lower-case-table-names=1 \
         --socket="$data/mariadb.sock" --pid-file="$data/mariadb.pid" --skip-name-resolve \
         --log-error="$data/error.log" 2>/dev/null &
     for i in $(seq 1 60); do

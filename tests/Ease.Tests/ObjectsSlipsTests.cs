@@ -58,6 +58,19 @@ namespace Ease.Tests
         }
 
         [Fact]
+        public void AggregatedColumnsSortByTheirTotals()
+        {
+            SearchToolsDbTests.CreateSampleData();
+            ReportColumnDefinition total = Define("TOrders", "Price", "TotalPrice", ColumnDataTypeEnum.Numeric, "SUM");
+            total.ColumnOrderBy = OrderByEnum.Descending;
+            ReportColumnDefinitionCollection columns = Collection(Define("TCustomers", "Name", "Name", ColumnDataTypeEnum.String, "None"), total);
+
+            // Alder's prices add up to 140.50, past Birch's single 100.00.
+            Assert.Equal(new[] { "Alder", "Birch", "Cedar" }, Search.Get(Search.Get(columns, Collection())).Rows.Cast<DataRow>().Select(r => (string)r["Name"]));
+            Assert.EndsWith("ORDER BY TotalPrice DESC", Search.GetSQL(columns, Collection()).Trim());
+        }
+
+        [Fact]
         public void InConditionsUseTheColumnAndStayTheSameOnEveryBuild()
         {
             SearchToolsDbTests.CreateSampleData();

@@ -126,6 +126,22 @@ namespace Ease.Tests
         }
 
         [Fact]
+        public void LandscapeContentIsAsWideAsThePageLessTheSideMargins()
+        {
+            RDLTableReport report = TableReport();
+            report.PaperSize = System.Drawing.Printing.PaperKind.Legal;
+            report.PaperOrientation = PaperOrientationEnum.Landscape;
+            report.LeftMargin = 0.5;
+            report.RightMargin = 1.25;
+            report.TopMargin = 0.75;
+            report.BottomMargin = 0.6;
+            XDocument xml = Build(report);
+
+            Assert.Equal("14in", xml.Root.Element(R + "PageWidth").Value);
+            Assert.Equal("12.25in", xml.Root.Element(R + "Width").Value);
+        }
+
+        [Fact]
         public void HeaderAndFooterTablesCarryTheReportTexts()
         {
             RDLTableReport report = TableReport();
@@ -386,11 +402,14 @@ namespace Ease.Tests
         public void SavedReportBecomesACrossTabOfItsColumns()
         {
             Report saved = new Report();
+            saved.Name = "Amounts";
             ReportColumn amount = new ReportColumn("Amount");
             amount.ColumnWidth = 3;
-            saved.AllColumns.Add(amount);
+            saved.Columns.Add(amount);
+            saved.Save();
 
-            RDLCrossTabReport crossTab = RDLCrossTabReport.ConvertToRDLMatrix(saved);
+            RDLCrossTabReport crossTab = RDLCrossTabReport.ConvertToRDLMatrix(new Report().Get(saved.ID));
+            saved.Delete();
             Assert.Equal(3, Assert.Single(crossTab.MatrixComponent.AllColumns.Cast<RDLReportColumn>()).ColumnWidth);
         }
     }

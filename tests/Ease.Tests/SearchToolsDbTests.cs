@@ -248,6 +248,23 @@ namespace Ease.Tests
         }
 
         [Fact]
+        public void ConditionedSearchOverUnrelatedTablesIsRefused()
+        {
+            CreateSampleData();
+            ReportColumnDefinition region = Define("TCustomers", "Region", "Region", ColumnDataTypeEnum.String, "None");
+            region.UsedAsSearch = true;
+            region.Operator = "=";
+            region.Values = "South";
+            ReportColumnDefinitionCollection columns = new ReportColumnDefinitionCollection();
+            columns.Add(Define("TCustomers", "Name", "CustomerName", ColumnDataTypeEnum.String, "None"));
+            columns.Add(Define("ReportType", "Name", "TypeName", ColumnDataTypeEnum.String, "None"));
+            ReportColumnDefinitionCollection conditions = new ReportColumnDefinitionCollection();
+            conditions.Add(region);
+
+            Assert.StartsWith("Please specify the relation", Assert.Throws<ServiceException>(() => Search.Get(columns, conditions)).Message);
+        }
+
+        [Fact]
         public void PickersReadTheirTable()
         {
             CreateSampleData();
@@ -263,13 +280,27 @@ namespace Ease.Tests
         }
 
         [Fact]
+        public void ManualSqlPickersTakeTheirWhereClausesBesideTheirOwn()
+        {
+            CreateSampleData();
+            ReportColumnDefinition picker = Define("TCustomers", "Name", "Name", ColumnDataTypeEnum.String, "None");
+            picker.IsThisPicker = true;
+            picker.PickerType = PickerTypeEnum.ManualSQL;
+            picker.UserData = "SELECT Name FROM TCustomers WHERE Region = 'North'";
+            picker.WhereClauses = " WHERE CustomerID > 1";
+
+            Assert.Equal(new[] { "Cedar" }, picker.GetPickerData().Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+        }
+
+        [Fact]
         public void SchemaInfoListsColumnsAndKeys()
         {
             CreateSampleData();
-            Table orders = new DBInfoService().Get().Cast<Table>().Single(t => t.TableName == "TOrders");
+            // The stand-in keeps table names in lower case; SQL Server compares them without case.
+            Table orders = new DBInfoService().Get().Cast<Table>().Single(t => string.Equals(t.TableName, "TOrders", StringComparison.OrdinalIgnoreCase));
             Assert.Equal(new[] { "OrderID", "CustomerID", "Amount", "Qty", "Price", "OrderDate" }, orders.Columns.Cast<Column>().Select(c => c.Name));
             Assert.Equal("OrderID", orders.PrimaryKey[0].Name);
-            Assert.Equal("TCustomers", orders.ForeignKey[0].RefTableName);
+            Assert.Equal("TCustomers", orders.ForeignKey[0].RefTableName, ignoreCase: true);
             Assert.True(orders.Columns[1].ID.ToString().StartsWith(orders.ID + ":"));
             Assert.True(TableCollection.PrepareDBInfo().Tables["Columns"].Rows.Count >= 6);
         }

@@ -70,7 +70,8 @@ namespace Ease.SearchTools.DBObjects
         }
 
         /// <summary>
-        /// The reports the condition selects, each with its columns in position order.
+        /// The reports the condition selects, each with its columns in position order, in both
+        /// Columns and AllColumns.
         /// </summary>
         private static ReportCollection Load(string condition, params object[] values)
         {
@@ -82,6 +83,7 @@ namespace Ease.SearchTools.DBObjects
                     foreach (ReportJoinedColumn joined in ObjectMapper.Load<ReportJoinedColumn>("WHERE ReportColumnID = @p0 ORDER BY JoinedColumnID", column.ID.ToString()))
                         column.JoinedColumns.Add(joined);
                     report.Columns.Add(column);
+                    report.AllColumns.Add(column);
                 }
                 report.SetObjectState(ObjectState.Saved);
             }

@@ -316,10 +316,12 @@ namespace Ease.SearchTools.Objects
                         {
                             orderBy += orderBy.Length > 0 ? ", " : "";
 
+                            // An aggregated or year/month column is ordered by its alias, as it is grouped.
+                            string orderCol = rc.Aggregate.Trim().Length > 0 && rc.Aggregate.Trim().IndexOf("None") == -1 ? rc.ColumnCode : str_col;
                             if (rc.ColumnOrderBy == OrderByEnum.Ascending)
-                                orderBy += string.Format("{0} ASC", str_col);
+                                orderBy += string.Format("{0} ASC", orderCol);
                             else if (rc.ColumnOrderBy == OrderByEnum.Descending)
-                                orderBy += string.Format("{0} DESC", str_col);
+                                orderBy += string.Format("{0} DESC", orderCol);
                         }
 
                         #endregion
@@ -559,10 +561,12 @@ namespace Ease.SearchTools.Objects
                         {
                             orderBy += orderBy.Length > 0 ? ", " : "";
 
+                            // An aggregated or year/month column is ordered by its alias, as it is grouped.
+                            string orderCol = rc.Aggregate.Trim().Length > 0 && rc.Aggregate.Trim().IndexOf("None") == -1 ? rc.ColumnCode : str_col;
                             if (rc.ColumnOrderBy == OrderByEnum.Ascending)
-                                orderBy += string.Format("{0} ASC", str_col);
+                                orderBy += string.Format("{0} ASC", orderCol);
                             else if (rc.ColumnOrderBy == OrderByEnum.Descending)
-                                orderBy += string.Format("{0} DESC", str_col);
+                                orderBy += string.Format("{0} DESC", orderCol);
 
                         }
 
@@ -626,6 +630,7 @@ namespace Ease.SearchTools.Objects
                 if (tns.Length > 1)
                 {
                     RelationCollection relationCollection = RelationCollection.Get();
+                    bool related = false;
 
                     for (int i = 0; i < tns.Length; i++)
                     {
@@ -643,6 +648,7 @@ namespace Ease.SearchTools.Objects
 
                             if (joinSQL.Length > 0)
                             {
+                                related = true;
                                 if (conditions.IndexOf(joinSQL) == -1)
                                 {
                                     conditions += conditions.Length <= 0 ? "WHERE " : " AND ";
@@ -652,7 +658,7 @@ namespace Ease.SearchTools.Objects
                         }
                     }
 
-                    if (conditions.Length <= 0)
+                    if (!related)
                         throw new ServiceException(string.Format("Please specify the relation with tables: <{0}> first.", tables));
                 }
                 #endregion

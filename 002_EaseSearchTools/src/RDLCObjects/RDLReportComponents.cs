@@ -507,7 +507,7 @@ namespace Ease.SearchTools.RDLCObjects
         }
         /// <summary>
         /// Portrait gives page width minus the left and right margins, for example 21 - (2 + 2) =
-        /// 17. Landscape gives page height minus the top and bottom margins. When page width is 0
+        /// 17. Landscape gives page height minus the left and right margins. When page width is 0
         /// or less, the last computed value is returned, which starts at 0.
         /// </summary>
         internal double MaxPossibleContentWidth
@@ -520,14 +520,14 @@ namespace Ease.SearchTools.RDLCObjects
                 }
                 else if (_pageWidth > 0 && _orientation == PaperOrientationEnum.Landscape)
                 {
-                    _maxPossibleContentWidth = _pageHeight - (_topMargin + _bottomMargin);
+                    _maxPossibleContentWidth = _pageHeight - (_leftMargin + _rightMargin);
                 }
                 return _maxPossibleContentWidth;
             }
         }
 
         /// <summary>
-        /// This mirrors the width rule. Landscape uses page width minus the left and right margins,
+        /// This mirrors the width rule. Landscape uses page width minus the top and bottom margins,
         /// and portrait uses page height minus the top and bottom margins.
         /// </summary>
         internal double MaxPossibleContentHeight
@@ -536,7 +536,7 @@ namespace Ease.SearchTools.RDLCObjects
             {
                 if (_pageWidth > 0 && _orientation == PaperOrientationEnum.Landscape)
                 {
-                    _maxPossibleContentHeight = _pageWidth - (_leftMargin + _rightMargin);
+                    _maxPossibleContentHeight = _pageWidth - (_topMargin + _bottomMargin);
                 }
                 else if (_pageWidth > 0 && _orientation == PaperOrientationEnum.Portrait)
                 {
