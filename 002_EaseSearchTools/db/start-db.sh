@@ -6,7 +6,8 @@
 set -e
 here="$(cd "$(dirname "$0")" && pwd)"
 port=3307
-data="${EASE_DB_DIR:-${TMPDIR:-/tmp}/ease-mariadb}"
+# A folder of its own: a data directory made without lower_case_table_names=1 can't take it on.
+data="${EASE_DB_DIR:-${TMPDIR:-/tmp}/ease-mariadb-lc}"
 client="mariadb --protocol=tcp --host=127.0.0.1 --port=$port"
 
 if ! $client -uroot -e 'SELECT 1' >/dev/null 2>&1; then
