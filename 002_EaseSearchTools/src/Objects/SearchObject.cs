@@ -259,6 +259,8 @@ namespace Ease.SearchTools.Objects
                         cols += cols.Length > 0 ? ", " : "";
                         int len_col = 0;
                         string  str_col = string.Empty;
+                        // An aggregated or year/month column is ordered by its alias, as it is grouped.
+                        string orderCol = rc.ColumnCode;
                         string str_last_col = string.Empty;
                         string[] splitString =   rc.ColumnName.Split(new char[] {'+','-' ,'*' ,'/'});
                         foreach (string spstr in splitString)
@@ -304,6 +306,7 @@ namespace Ease.SearchTools.Objects
                         else
                         {
                             cols += string.Format("{0} AS '{1}'", str_col, rc.ColumnCode );
+                            orderCol = str_col;
                             groupBy += groupBy.Length > 0 ? ", " : "";
                             groupBy += string.Format("{0}", str_col);
                         }
@@ -316,8 +319,6 @@ namespace Ease.SearchTools.Objects
                         {
                             orderBy += orderBy.Length > 0 ? ", " : "";
 
-                            // An aggregated or year/month column is ordered by its alias, as it is grouped.
-                            string orderCol = rc.Aggregate.Trim().Length > 0 && rc.Aggregate.Trim().IndexOf("None") == -1 ? rc.ColumnCode : str_col;
                             if (rc.ColumnOrderBy == OrderByEnum.Ascending)
                                 orderBy += string.Format("{0} ASC", orderCol);
                             else if (rc.ColumnOrderBy == OrderByEnum.Descending)
@@ -425,6 +426,8 @@ namespace Ease.SearchTools.Objects
                         cols += cols.Length > 0 ? ", " : "";
                         int len_col = 0;
                         string str_col = string.Empty;
+                        // An aggregated or year/month column is ordered by its alias, as it is grouped.
+                        string orderCol = rc.ColumnCode;
                         string str_last_col = string.Empty;
                         string[] splitString = rc.ColumnName.Split(new char[] { '+', '-', '*', '/' });
                         if (rc.IsThisPicker && (rc.PickerType == PickerTypeEnum.UserDefined))
@@ -550,6 +553,7 @@ namespace Ease.SearchTools.Objects
                         else
                         {
                             cols += string.Format("{0} AS {1}",str_col, rc.ColumnCode);
+                            orderCol = str_col;
                             groupBy += groupBy.Length > 0 ? ", " : "";
                             groupBy += string.Format("{0}", str_col);
                         }
@@ -561,8 +565,6 @@ namespace Ease.SearchTools.Objects
                         {
                             orderBy += orderBy.Length > 0 ? ", " : "";
 
-                            // An aggregated or year/month column is ordered by its alias, as it is grouped.
-                            string orderCol = rc.Aggregate.Trim().Length > 0 && rc.Aggregate.Trim().IndexOf("None") == -1 ? rc.ColumnCode : str_col;
                             if (rc.ColumnOrderBy == OrderByEnum.Ascending)
                                 orderBy += string.Format("{0} ASC", orderCol);
                             else if (rc.ColumnOrderBy == OrderByEnum.Descending)
