@@ -189,7 +189,7 @@ namespace Ease.Excel
 	{
 		PagesInRows = 0x01,
 		Portrait = 0x02,
-		SettingsInitialized = 0x04,
+		SettingsNotInitialized = 0x04,
 		BlackAndWhite = 0x08,
 		DraftQuality = 0x10,
 		OrientationNotInitialized = 0x40,

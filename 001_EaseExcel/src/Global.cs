@@ -123,9 +123,9 @@ namespace Ease.Excel
             }
             else
             {
-                // A number that rounds to 0 sets both outputs to its whole part, 0.
+                // A number that rounds to 0 gives 0/1.
                 numerator = (ushort)iComma;
-                denominator = (ushort)iComma;
+                denominator = 1;
             }
         }
         
@@ -293,6 +293,12 @@ namespace Ease.Excel
                     case '\\':
                     case '^':
                         {
+                            // Inside a supported function call the operator stays in its token.
+                            if (bIsFnction)
+                            {
+                                frmlaResult = string.Format("{0}{1}", frmlaResult, strChar);
+                                continue;
+                            }
                             // A backslash is treated as division.
                             strChar = strChar == '\\' ? '/' : strChar;
                             if (frmlaResult.Length > 0)

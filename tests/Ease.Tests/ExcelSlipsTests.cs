@@ -235,6 +235,63 @@ namespace Ease.Tests
         }
 
         [Fact]
+        public void LongFormulasKeepTheirWholeRecordLength()
+        {
+            WorkBook book = new WorkBook();
+            WorkSheet ws = book.CreateSheet("Long");
+            for (ushort i = 0; i < 60; i++)
+                ws.AddCell(0, i, 1);
+            ws.AddCell(1, 0, "=" + string.Join("+", Enumerable.Range(1, 60).Select(i => "A" + i)));
+            Biff biff = new Biff(book);
+            // 60 tRef tokens and 59 tAdd after the 20 fixed bytes and the 2-byte token length.
+            Assert.Equal(20 + 2 + 60 * 5 + 59, biff.Sheet(0).Cell(1, 0).Value.Length);
+            Assert.Equal(60.0, biff.Value(0, 1, 0));
+        }
+
+        [Fact]
+        public void CommaCulturesWriteDecimalLiteralsAndTimes()
+        {
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                WorkBook book = new WorkBook();
+                WorkSheet ws = book.CreateSheet("Komma");
+                ws.AddCell(0, 0, 3);
+                ws.AddCell(0, 1, "=A1*1.5");
+                ws.AddCell(0, 2, new DateTime(2024, 1, 2, 12, 0, 0));
+                Biff biff = new Biff(book);
+                Assert.Equal(4.5, biff.Value(0, 0, 1));
+                Assert.Equal(new DateTime(2024, 1, 2, 12, 0, 0).ToOADate(), biff.Value(0, 0, 2));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void RowsEndingAtTheLastColumnAndFunctionsOverSheetsWithOperatorsAreWritten()
+        {
+            WorkBook book = new WorkBook();
+            WorkSheet ws = book.CreateSheet("Q-1");
+            ws.AddCell(254, 0, 3);
+            ws.AddCell(255, 0, 4);
+            ws.AddCell(0, 1, "=SUM(Q-1!IU1:IV1)");
+            Biff biff = new Biff(book);
+            Assert.Equal(4.0, biff.Value(0, 255, 0));
+            Assert.Equal(7.0, biff.Value(0, 0, 1));
+        }
+
+        [Fact]
+        public void ZeroMakesAFractionOfZeroOverOne()
+        {
+            ushort numerator = 5, denominator = 5;
+            Global.MakeFraction(0m, ref numerator, ref denominator);
+            Assert.Equal(new ushort[] { 0, 1 }, new[] { numerator, denominator });
+        }
+
+        [Fact]
         public void AreaReferencesCountRowsFromOne()
         {
             Assert.Equal("A1:B2", Global.ConvertColRowToAreaRef(0, 0, 1, 1));

@@ -45,7 +45,7 @@ namespace Ease.Excel.Common
             // Only the low two bits carry visibility.
             get { return (SheetVisibility)(ReadByte(5) & (byte)0x03); }
             set
-            { _visibleState |= value; }
+            { _visibleState = value; }
         }
 
         internal string SheetName

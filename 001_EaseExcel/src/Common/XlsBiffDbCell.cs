@@ -50,7 +50,7 @@ namespace Ease.Excel.Common
 				int rowsb = this.RowAddress - 20;
 				List <uint> add = new List<uint>();
 
-			   for (int counter=4;counter < RecordSize;counter=counter+4)
+			   for (int counter=4;counter < RecordSize;counter=counter+2)
 			   {
 			   		 add.Add((uint)(rowsb + this.ReadUInt16(counter)));
 			   }

@@ -7,8 +7,8 @@ namespace Ease.Excel.Common
         
         internal byte[] GetBytes()
         {
-            // The bytes are built without using any parsed data. Only the first byte is nonzero.
-            byte[] baEOF = new byte[3];
+            // The bytes are built without using any parsed data: the id 0x000A and a zero size.
+            byte[] baEOF = new byte[4];
             baEOF[0]=0x0A;
             return baEOF;
         }

@@ -64,9 +64,7 @@ namespace Ease.Excel.Common
 
 		internal ushort Size{
 			get { 
-				if (_size > 0)
-					_size /= 20;
-				return _size;
+				return (ushort)(_size / 20);
 			}
 			set {
 				// Stored in twentieths of a point, so 10 becomes 200.

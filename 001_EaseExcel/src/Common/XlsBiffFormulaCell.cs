@@ -28,9 +28,9 @@ namespace Ease.Excel.Common
             get { return (FormulaFlags)ReadUInt16(14); }
         }
 
-        internal byte FormulaLength
+        internal ushort FormulaLength
         {
-            get { return ReadByte(15); }
+            get { return ReadUInt16(20); }
         }
 
         internal object Value
@@ -77,7 +77,7 @@ namespace Ease.Excel.Common
         {
             get
             {
-                return System.Text.Encoding.Default.GetString(ReadArray(16, FormulaLength));
+                return System.Text.Encoding.Default.GetString(ReadArray(22, FormulaLength));
             }
         }
 #endregion Internal Properties

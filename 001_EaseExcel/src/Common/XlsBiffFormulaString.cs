@@ -42,7 +42,7 @@ namespace Ease.Excel.Common
         {
             get
             {
-                return _useEncoding.GetString(_bytes, _readoffset + 2 + (_useEncoding.IsSingleByte ? 1: 2), Length * (_useEncoding.IsSingleByte ? 1 : 2));
+                return _useEncoding.GetString(_bytes, _readoffset + 3, Length * (_useEncoding.IsSingleByte ? 1 : 2));
             }
         }
     }

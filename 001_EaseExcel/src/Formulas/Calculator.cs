@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 using Ease.Excel.Writer;
@@ -54,6 +55,7 @@ namespace Ease.Excel.Formulas
         internal object Calculate(List<string> tokens)
         {
             object retVal = string.Empty;
+            _stackPointer = 0;
             for (int i = 0; i < tokens.Count; i++)
             {
                 double Val1 = 0;
@@ -105,7 +107,7 @@ namespace Ease.Excel.Formulas
                         {
 
                             _stackPointer = _stackPointer + 1;
-                            _arrStack[_stackPointer] = Convert.ToDouble(token);
+                            _arrStack[_stackPointer] = Convert.ToDouble(token, CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -176,8 +178,6 @@ namespace Ease.Excel.Formulas
                         break;
                 }
             }
-            // The stack pointer is never reset here, so one instance only gives a correct result
-            // for the first formula it evaluates.
             return _arrStack[1];
         }
         private object EvaluteSupportedFunction(string funcString)
@@ -205,7 +205,7 @@ namespace Ease.Excel.Formulas
         }
         /// <summary>
         /// Adds every non-empty value in the area across the sheet range. cellEvaluated counts each
-        /// cell that exists, including cells whose value is empty.
+        /// cell that holds a value.
         /// </summary>
         private object EvaluateSum(string funcString, ref short cellEvaluated)
         {
@@ -233,8 +233,11 @@ namespace Ease.Excel.Formulas
                             // An unresolved formula in the range leaves this one for a later pass.
                             if (cell.CellType == ExcelCellTypeEnum.FORMULA && !cell.CalculationResolved) return string.Empty;
                             object objTotal = cell.CalculatedValue;
-                            if (objTotal != null && !string.IsNullOrEmpty(objTotal.ToString())) Total += Convert.ToDouble(objTotal);
-                            cellEvaluated = (short)(cellEvaluated + 1);
+                            if (objTotal != null && !string.IsNullOrEmpty(objTotal.ToString()))
+                            {
+                                Total += Convert.ToDouble(objTotal);
+                                cellEvaluated = (short)(cellEvaluated + 1);
+                            }
                         }
                     }
                 }
@@ -251,8 +254,8 @@ namespace Ease.Excel.Formulas
         {
             try
             {
-                // The divisor counts existing cells, not only cells with values. With no existing
-                // cells this is 0/0, which gives NaN, not an exception.
+                // The divisor counts cells with values. With none this is 0/0, which gives NaN,
+                // not an exception.
                 short CELLCOUNT = 0;
                 object objTotal = this.EvaluateSum(funcString, ref CELLCOUNT);
                 return Convert.ToDouble(objTotal) / CELLCOUNT;
@@ -345,8 +348,8 @@ namespace Ease.Excel.Formulas
                 }
             }
             funcValues = functionString.Split(new char[] { ':' });
-            // A single cell with no ':' gives an empty area.
-            if (funcValues == null || funcValues.Length <= 1) return string.Empty;
+            // A single cell with no ':' gives that cell.
+            if (funcValues == null || funcValues.Length <= 1) return functionString.Substring(functionString.IndexOf('(') + 1).TrimEnd(')');
             for (int index = funcValues[0].Length - 1; index >= 0; index--)
             {
                 if (this.IsAlphaNumeric(funcValues[0][index]) && funcValues[0][index] != '!') retVal = string.Format("{0}{1}", retVal, funcValues[0][index]);
@@ -376,6 +379,7 @@ namespace Ease.Excel.Formulas
                 startCell = arrCells[0];
                 endCell = arrCells[1];
             }
+            else startCell = endCell = areaReference;
             short startRowNumber = Global.ConvertCellToRowNumber(startCell);
             short startColNumber = Global.ConvertCellToColumnNumber(startCell);
             short endRowNumber = Global.ConvertCellToRowNumber(endCell);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 using Ease.Excel.Writer;
 
@@ -37,7 +38,7 @@ namespace Ease.Excel.Formulas
             Buffer.BlockCopy(tokens, 0, temp2, temp.Length, tokens.Length);
             // The length is set only after the tokens are appended: total minus the 4-byte header,
             // e.g. 24 + 9 - 4 = 29.
-            temp2[2] = (byte)(temp2.Length - 4);
+            Buffer.BlockCopy(BitConverter.GetBytes((ushort)(temp2.Length - 4)), 0, temp2, 2, 2);
             return temp2;
         }
 
@@ -69,7 +70,7 @@ namespace Ease.Excel.Formulas
                     {
                         temp[counter] = (byte)0x1F;
                         counter += 1;
-                        Buffer.BlockCopy(BitConverter.GetBytes(Convert.ToDouble(item)), 0, temp, counter, 8);
+                        Buffer.BlockCopy(BitConverter.GetBytes(Convert.ToDouble(item, CultureInfo.InvariantCulture)), 0, temp, counter, 8);
                         counter += 8;
                     }
                     else

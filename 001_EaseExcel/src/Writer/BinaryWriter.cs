@@ -194,10 +194,10 @@ namespace Ease.Excel.Writer
         internal int Position
         {
         	get{ return _offset;}
-        	// Position must be positive. Setting it past the buffer grows the buffer, and later
+        	// Position must not be negative. Setting it past the buffer grows the buffer, and later
         	// writes there raise _lastByte.
         	set{
-        		if(value <= 0)
+        		if(value < 0)
         			throw new Exception("Attempt to move past beginning of stream");
         		if(value > _bufferSize)
         			IncreaseBuffer(value - _bufferSize + 1);
@@ -212,11 +212,12 @@ namespace Ease.Excel.Writer
             	_binayStream.CopyTo(0,bytes,0,_lastByte);
             	return bytes;
 			}
-			// Replaces the content and size but leaves _offset and _lastByte unchanged.
+			// Replaces the content, size and _lastByte but leaves _offset unchanged.
 			set
 			{
 				_binayStream = new List<byte>(value.Length);
 				_bufferSize = value.Length;
+				_lastByte = value.Length;
 				for (int i = 0; i < _bufferSize; i++)
 					_binayStream.Add(value[i]);
 			}

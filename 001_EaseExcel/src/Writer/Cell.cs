@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -79,7 +80,7 @@ namespace Ease.Excel.Writer
             {
                 // Resolved only when the stored result is non-empty and parses as a number.
                 if (_resolvedValue == null || _resolvedValue.ToString().Length <= 0) return false;
-                return Global.IsNumeric(_resolvedValue.ToString());
+                return Global.IsNumeric(Convert.ToString(_resolvedValue, CultureInfo.InvariantCulture));
             }
         }
         /// <summary>
@@ -233,16 +234,15 @@ namespace Ease.Excel.Writer
             if (CellType == ExcelCellTypeEnum.DATE)
             {
                 // A date with a time part has a fractional OA date and is written as a double. A
-                // whole day is written as an RK integer. The '.' check depends on the current
-                // culture's decimal separator.
-                string oaDate = ((DateTime)_value).ToOADate().ToString();
+                // whole day is written as an RK integer.
+                string oaDate = ((DateTime)_value).ToOADate().ToString(CultureInfo.InvariantCulture);
                 if (oaDate.IndexOf('.') != -1)
                 {
                     if (_float == null) _float = new XlsBiffNumberCell();
                     _float.XFormat = _styleIndex;
                     _float.RowIndex = _row;
                     _float.ColumnIndex = _col;
-                    _float.Value = Convert.ToDouble(oaDate);
+                    _float.Value = Convert.ToDouble(oaDate, CultureInfo.InvariantCulture);
                     return _float.GetBytes();
                 }
                 else

@@ -431,7 +431,7 @@ namespace Ease.Excel.Writer
 				{
 					// If the colour has been preset then don't change it 
 					if ( _leftColour == ColoursEnum.None )
-						_leftColour = ColoursEnum.SystemBorder;
+						LeftLineColour = ColoursEnum.SystemBorder;
 				}
 			}
 		}
@@ -467,7 +467,7 @@ namespace Ease.Excel.Writer
 				{
 					// If the colour has been preset then don't change it 
 					if ( _rightColour == ColoursEnum.None )
-						_rightColour = ColoursEnum.SystemBorder;
+						RightLineColour = ColoursEnum.SystemBorder;
 				}
 			}
 		}
@@ -503,7 +503,7 @@ namespace Ease.Excel.Writer
 				{
 					// If the colour has been preset then don't change it 
 					if ( _topColour == ColoursEnum.None )
-						_topColour = ColoursEnum.SystemBorder;
+						TopLineColour = ColoursEnum.SystemBorder;
 				}
 			}
 		}
@@ -539,7 +539,7 @@ namespace Ease.Excel.Writer
 				{
 					// If the colour has been preset then don't change it 
 					if ( _bottomColour == ColoursEnum.None )
-						_bottomColour = ColoursEnum.SystemBorder;
+						BottomLineColour = ColoursEnum.SystemBorder;
 				}
 			}
 		}

@@ -77,8 +77,8 @@ namespace Ease.Excel.Writer
 
 		/// <summary>
 		/// The first call sets both first and last to that column. After that, a lower column moves
-		/// the first, and a higher one stores column + 1 as the last. For example, columns 5, 2, 9
-		/// give first 2 and last 10, while a lone 5 gives last 5.
+		/// the first, and a higher one the last. For example, columns 5, 2, 9 give first 2 and
+		/// last 9, while a lone 5 gives last 5.
 		/// </summary>
 		internal void SetFirstLastCol( ushort column )
 		{
@@ -98,7 +98,7 @@ namespace Ease.Excel.Writer
 				_initLast = false;
 			}
 			else if ( column > _lastCol )
-				_lastCol = ( ushort ) ( column + 1 );
+				_lastCol = column;
 		}
 
 
