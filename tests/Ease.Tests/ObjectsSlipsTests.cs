@@ -89,6 +89,49 @@ namespace Ease.Tests
         }
 
         [Fact]
+        public void ConditionsQuoteControlValuesJoinUnshownTablesAndNeedBothBounds()
+        {
+            SearchToolsDbTests.CreateSampleData();
+            ReportColumnDefinition region = Define("TCustomers", "Region", "Region", ColumnDataTypeEnum.String, "None");
+            region.UsedAsSearch = true;
+            region.IsUDControl = true;
+            region.Values = "South";
+            ReportColumnDefinitionCollection names = Collection(Define("TCustomers", "Name", "Name", ColumnDataTypeEnum.String, "None"));
+            Assert.Equal(new[] { "Birch" }, Search.Get(Search.Get(names, Collection(region))).Rows.Cast<DataRow>().Select(r => (string)r["Name"]));
+
+            region.IsUDControl = false;
+            region.Operator = "=";
+            DataTable amounts = Search.Get(Search.GetSQL(Collection(Define("TOrders", "Amount", "Amount", ColumnDataTypeEnum.Numeric, "None")), Collection(region)));
+            Assert.Equal(new[] { 300.0 }, amounts.Rows.Cast<DataRow>().Select(r => Convert.ToDouble(r["Amount"])));
+
+            ReportColumnDefinition amount = Define("TOrders", "Amount", "Amount", ColumnDataTypeEnum.Numeric, "None");
+            amount.UsedAsSearch = true;
+            amount.Operator = "between";
+            amount.Values = "100";
+            Assert.Throws<ServiceException>(() => Search.Get(names, Collection(amount)));
+        }
+
+        [Fact]
+        public void GroupLinksSurviveSerialization()
+        {
+            Grouping grouping = new Grouping();
+            grouping.ObjectGroupingID = 7;
+            ReportColumnDefinition definition = new ReportColumnDefinition();
+            definition.ObjectGroupID = 8;
+            definition.ObjectSUBGroupID = 9;
+            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            using (System.IO.MemoryStream stream = new System.IO.MemoryStream())
+            {
+                formatter.Serialize(stream, grouping);
+                formatter.Serialize(stream, definition);
+                stream.Position = 0;
+                Assert.Equal(7, ((Grouping)formatter.Deserialize(stream)).ObjectGroupingID);
+                ReportColumnDefinition read = (ReportColumnDefinition)formatter.Deserialize(stream);
+                Assert.Equal(new[] { 8, 9 }, new[] { read.ObjectGroupID, read.ObjectSUBGroupID });
+            }
+        }
+
+        [Fact]
         public void UserDefinedControlsLoadFromTheCurrentFolder()
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;

@@ -104,6 +104,9 @@ namespace Ease.Tests
             Assert.Single(ColumnDefinitionCollection.Get(true, groupID, ColumnTypeEnum.SearchOnly, ColumnTypeEnum.SearchAndOutput));
             Assert.Empty(ColumnDefinitionCollection.Get(true, groupID, ColumnTypeEnum.OutputOnly));
             Assert.Contains(ColumnDefinitionCollection.Get(ColumnTypeEnum.SearchOnly).Cast<ColumnDefinition>(), c => c.ID == column.ID);
+            ColumnDefinition regrouped = new ColumnDefinitionService().Get(column.ID);
+            regrouped.ObjectGroupID = groupID;
+            Assert.Equal(ObjectState.Modified, regrouped.ObjectState);
             column.Delete();
             Assert.Null(new ColumnDefinitionService().Get(column.ID));
         }
@@ -124,6 +127,9 @@ namespace Ease.Tests
             ReportColumnDefinition read = new ReportColumnDefinition().Get(definition.ID);
             Assert.Equal("Region", read.ColumnCode);
             Assert.Equal("Name", read.Dependancys[0].ChildPickerColumn);
+            PickerDependancy loaded = new ReportColumnDefinitionService().Get(definition.ID).Dependancys[0];
+            loaded.ChildPickerColumn = "Region";
+            Assert.Equal(ObjectState.Modified, loaded.ObjectState);
             Assert.Single(ReportColumnDefinitionCollection.Get(ID.FromInteger(subGroup)));
             Assert.Single(ReportColumnDefinitionCollection.SearchRCD("WHERE SUBGroupID = " + subGroup));
 
@@ -216,6 +222,9 @@ namespace Ease.Tests
             report.SwapPosition(first.ID, 1, second.ID, 2);
 
             Report read = new ReportService().Get(report.ID);
+            Report regrouped = new ReportService().Get(report.ID);
+            regrouped.ReportType = new ReportType();
+            Assert.Equal(ObjectState.Modified, regrouped.ObjectState);
             Assert.Equal("Customers", read.Name);
             Assert.Equal(new[] { "Region", "Name" }, read.Columns.Cast<ReportColumn>().Select(c => c.ColumnName));
             Assert.Equal("Region", read.Columns[0].JoinedColumns[0].ColumnName);
@@ -289,7 +298,9 @@ namespace Ease.Tests
             picker.UserData = "SELECT Name FROM TCustomers WHERE Region = 'North'";
             picker.WhereClauses = " WHERE CustomerID > 1";
 
-            Assert.Equal(new[] { "Cedar" }, picker.GetPickerData().Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+            DataTable data = picker.GetPickerData();
+            Assert.Equal(new[] { "Cedar" }, data.Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+            Assert.Equal("Name", data.Columns[0].ColumnName);
         }
 
         [Fact]

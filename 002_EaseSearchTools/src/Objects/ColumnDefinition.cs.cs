@@ -344,7 +344,7 @@ namespace Ease.SearchTools.Objects
 		public ID ObjectGroupID
 		{
 			get { return _objGrpID; }
-			set { _objGrpID = value; _objGrp = null;}
+			set { _objGrpID = value; _objGrp = null; SetObjectStateModified(); }
 		}
 
 		public Grouping SearchGroup
@@ -663,7 +663,7 @@ namespace Ease.SearchTools.Objects
 					else
 						if (Operator.ToLower().IndexOf("between") != -1)
 						{
-							valArr = Values.Split(';');
+							valArr = SplitBetween(Values);
 							vals = string.Format("{0} AND {1}", ToNumericLiteral(valArr[0]), ToNumericLiteral(valArr[1]));
 							return GetForOthersSQL(baseTableName, vals);
 						}
@@ -686,7 +686,7 @@ namespace Ease.SearchTools.Objects
 					else
 						if (Operator.ToLower().IndexOf("between") != -1)
 						{
-							valArr = Values.Split(';');
+							valArr = SplitBetween(Values);
 							vals = string.Format("'{0}' AND '{1}'", EscapeQuotes(valArr[0]), EscapeQuotes(valArr[1]));
 							return GetForOthersSQL(baseTableName, vals);
 						}
@@ -705,10 +705,21 @@ namespace Ease.SearchTools.Objects
 			return value == null ? value : value.Replace("'", "''");
 		}
 
-		private static string ToNumericLiteral(string value)
+		internal static string ToNumericLiteral(string value)
 		{
 			return decimal.Parse(value, NumberStyles.Float, CultureInfo.InvariantCulture)
 				.ToString(CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// The two bounds of a between search, entered as "low;high".
+		/// </summary>
+		internal static string[] SplitBetween(string values)
+		{
+			string[] bounds = values.Split(';');
+			if (bounds.Length < 2)
+				throw new ServiceException("Please enter both values of a between search, separated by ';'.");
+			return bounds;
 		}
 
 		private string GetForInSQL(string baseTableName, string values)

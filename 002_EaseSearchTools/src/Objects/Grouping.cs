@@ -16,7 +16,6 @@ namespace Ease.SearchTools.Objects
 
         [NonSerialized]
         private ObjectGrouping _objGrp;
-        [NonSerialized]
         private int _objGrpID;
 
         public Grouping()
@@ -85,6 +84,7 @@ namespace Ease.SearchTools.Objects
                 // Clears the loaded object so the next read of ObjectGrouping fetches the grouping
                 // for the new ID.
                 _objGrp = null;
+                base.SetObjectStateModified();
             }
         }
 

@@ -57,6 +57,7 @@ namespace Ease.SearchTools.Objects {
             }
             set {
                 _MasterPickerColumn = value;
+                this.SetObjectStateModified();
             }
         }
     
@@ -68,6 +69,7 @@ namespace Ease.SearchTools.Objects {
             }
             set {
                 _ChildPickerColumn = value;
+                this.SetObjectStateModified();
             }
         }
         

@@ -167,14 +167,13 @@ namespace Ease.SearchTools.Objects
 					}
 					return _reportGroup;
 				}
-				// Does not mark the object modified, unlike the ReportGroupID setter, so changing
-				// only the group through this setter leaves the state as it was.
 				set
 				{
 					_reportGroup = value;
 					// Keeps the ID in step with the object; assigning null also nulls the ID
 					// rather than resetting it to zero.
 					_reportGroupID = (_reportGroup == null) ? null : _reportGroup.ID;
+					base.SetObjectStateModified();
 				}
 			}
 			[DBField("ReportGroupID", true)]

@@ -163,7 +163,6 @@ namespace Ease.SearchTools.Objects {
   
         [NonSerialized]
         private Grouping _objSubGrp;
-        [NonSerialized]
         private int _objSubGrpID;
 	
         public Grouping ObjectSUBGroup {
@@ -188,12 +187,12 @@ namespace Ease.SearchTools.Objects {
             set {
                 _objSubGrpID = value;
                 _objSubGrp = null;
+                this.SetObjectStateModified();
             }
         }
 	
         [NonSerialized]
         private ObjectGrouping _objGrp;
-        [NonSerialized]
         private int _objGrpID;
 	
         public ObjectGrouping ObjectGroup {
@@ -218,6 +217,7 @@ namespace Ease.SearchTools.Objects {
             set {
                 _objGrpID = value;
                 _objGrp = null;
+                this.SetObjectStateModified();
             }
         }
   
@@ -577,7 +577,8 @@ namespace Ease.SearchTools.Objects {
                     a_sql = this.UserData;
                     if (a_sql.ToLower().Contains("where") && this.WhereClauses.ToString()!=string.Empty)
                     {
-                        a_sql = a_sql.ToLower().Replace("where", _sWhereClause + " and");
+                        // Only the first WHERE keyword takes the extra clause; the rest of the query keeps its case.
+                        a_sql = new System.Text.RegularExpressions.Regex(@"\bwhere\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Replace(a_sql, _sWhereClause.Replace("$", "$$") + " and", 1);
                     }
                     else
                     {
@@ -632,7 +633,7 @@ namespace Ease.SearchTools.Objects {
             {
                 returnStr = string.Empty;
                 string sValues = this.Values;
-                if (sValues!=string.Empty) returnStr = string.Format("{0}.{1} IN ({2})", "["+this.TableName+"]", this.ColumnName, this.Values);
+                if (sValues!=string.Empty) returnStr = string.Format("{0}.{1} IN ({2})", "["+this.TableName+"]", this.ColumnName, ToInList(sValues));
                 return returnStr;
             }
             else
@@ -656,13 +657,13 @@ namespace Ease.SearchTools.Objects {
                         
                     case ColumnDataTypeEnum.Numeric:
                         if (this.Operator.ToLower().IndexOf("in")!=-1)  {
-                            return GetForInSQL(Values);
+                            return GetForInSQL(ToInList(Values));
                         } else if (this.Operator.ToLower().IndexOf("between")!=-1) {
-                            asArray = Values.Split(';');
-                            sLikeResult = string.Format("{0} AND {1}", asArray[0].Trim(), asArray[1].Trim());
+                            asArray = ColumnDefinition.SplitBetween(Values);
+                            sLikeResult = string.Format("{0} AND {1}", ColumnDefinition.ToNumericLiteral(asArray[0]), ColumnDefinition.ToNumericLiteral(asArray[1]));
                             return GetForOthersSQL(sLikeResult);
                         } else {
-                            return GetForOthersSQL(Values);
+                            return GetForOthersSQL(ColumnDefinition.ToNumericLiteral(Values));
                         }
                         
                     case ColumnDataTypeEnum.DateTime:
@@ -674,7 +675,7 @@ namespace Ease.SearchTools.Objects {
                             }
                             return GetForInSQL(sLikeResult);
                         } else if (this.Operator.ToLower().IndexOf("between")!=-1) {
-                            asArray = Values.Split(';');
+                            asArray = ColumnDefinition.SplitBetween(Values);
                             sLikeResult = string.Format("'{0}' AND '{1}'", asArray[0].Trim().Replace("'", "''"), asArray[1].Trim().Replace("'", "''"));
                             return GetForOthersSQL(sLikeResult);
                         } else {
@@ -710,7 +711,7 @@ namespace Ease.SearchTools.Objects {
                     if (this.Operator.ToLower().IndexOf("in")!=-1)  {
                         returnStr = this.ColumnName +":"+Values;
                     } else if (this.Operator.ToLower().IndexOf("between")!=-1) {
-                        asArray = Values.Split(';');
+                        asArray = ColumnDefinition.SplitBetween(Values);
                         returnStr = this.ColumnName + ":" + string.Format("{0} AND {1}", asArray[0].Trim(), asArray[1].Trim());
                     } else {
                         returnStr = this.ColumnName + ": " + Values;
@@ -722,7 +723,7 @@ namespace Ease.SearchTools.Objects {
                         returnStr = string.Empty;
                         returnStr = this.ColumnName +":"+Values;
                     } else if (this.Operator.ToLower().IndexOf("between")!=-1) {
-                        asArray = Values.Split(';');
+                        asArray = ColumnDefinition.SplitBetween(Values);
                         returnStr = this.ColumnName + ":" + string.Format("'{0}' AND '{1}'", asArray[0].Trim(), asArray[1].Trim());
                     } else {
                         returnStr = this.ColumnName + ":" + Values;
@@ -732,6 +733,19 @@ namespace Ease.SearchTools.Objects {
                 default:
                     return string.Empty;
             }
+        }
+        
+        /// <summary>
+        /// Each comma-separated value as a literal of the column's type: a checked number, or
+        /// quoted text.
+        /// </summary>
+        private string ToInList(string values)  {
+            string list = string.Empty;
+            foreach (string value in values.Split(','))  {
+                list += list.Length>0 ? ", " : "";
+                list += DataType == ColumnDataTypeEnum.Numeric ? ColumnDefinition.ToNumericLiteral(value) : string.Format("'{0}'", value.Trim().Replace("'", "''"));
+            }
+            return list;
         }
         
         private string GetForInSQL(string values)  {

@@ -340,6 +340,11 @@ namespace Ease.SearchTools.Objects
 
 
                 #region Retreive Tables and their relations
+                // A table searched on but not shown still goes into FROM and the joins.
+                foreach (ReportColumnDefinition src in srcs)
+                    if (!tnHt.ContainsKey(src.TableName) && src.GenSQL().Length > 0)
+                        tnHt.Add(src.TableName, src.TableName);
+
                 string[] tns = new string[tnHt.Count];
 
                 tnHt.Keys.CopyTo(tns, 0);

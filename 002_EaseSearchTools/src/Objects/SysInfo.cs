@@ -124,12 +124,12 @@ namespace Ease.SearchTools.Objects
 
 		public static object GetConfig(string sectionName)
 		{
-			// A missing section yields a plain object, not null; the cast in the constructor then
-			// throws InvalidCastException instead of a NullReferenceException.
+			// A missing section yields an empty configuration, so the report headers go without
+			// company details.
 			object obj=ConfigurationSettings.GetConfig(sectionName);
 
 			if (obj == null)
-				return new object();
+				return new InformationForReportToolConfig();
 
 			return obj;
 		}
