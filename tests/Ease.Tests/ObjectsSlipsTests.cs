@@ -156,6 +156,7 @@ namespace Ease.Tests
             joinedColumns.Add(removed);
             joinedColumns.Remove(removed);
             Assert.False(joinedColumns.Contains(ID.FromInteger(42)));
+            Assert.Equal("Region", ReportJoinedColumn.FromReportColumn(new ReportColumn(new DataColumn("Region"), "Region")).ColumnName);
 
             Report report = new Report();
             report.Name = "Linked";

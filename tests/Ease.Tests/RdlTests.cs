@@ -120,9 +120,58 @@ namespace Ease.Tests
 
             Assert.Equal(string.Format("{0}in", report.ReportPaper.Height / 100.0), xml.Root.Element(R + "PageHeight").Value);
             Assert.Equal("0.75in", xml.Root.Element(R + "TopMargin").Value);
-            // The logo that the settings name is embedded from the start-up folder.
-            Assert.NotEmpty(Only(xml, "EmbeddedImage").Element(R + "ImageData").Value);
+            // The logo that the settings name is embedded from the start-up folder as it stands,
+            // and the company name starts after it.
+            Assert.Equal(Convert.ToBase64String(File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "logo.png"))), Only(xml, "EmbeddedImage").Element(R + "ImageData").Value);
+            Assert.Equal("1.125in", xml.Root.Element(R + "PageHeader").Descendants(R + "Textbox").First().Element(R + "Left").Value);
+            // Without the logo file there is no image, and no gap before the company name.
+            XDocument noLogo = Serialize(new DRDLReport(TableReport(), 7.5, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..")).RdlReport);
+            Assert.Empty(noLogo.Descendants(R + "Image"));
+            Assert.Equal("0.125in", noLogo.Root.Element(R + "PageHeader").Descendants(R + "Textbox").First().Element(R + "Left").Value);
             Assert.Equal("http://schemas.microsoft.com/SQLServer/reporting/reportdesigner", xml.Descendants(R + "Field").First().Elements().First().Name.NamespaceName);
+        }
+
+        [Fact]
+        public void CommaCulturesStillWriteDotDecimals()
+        {
+            System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                RDLTableReport table = TableReport();
+                table.TopMargin = 0.75;
+                XDocument xml = Build(table);
+                Assert.Equal("0.75in", xml.Root.Element(R + "TopMargin").Value);
+                Assert.Equal("0.5in", Only(xml, "Image").Element(R + "Height").Value);
+
+                RDLGraphReport chart = ChartReport();
+                chart.GraphComponent.Y.MajorInterval = 2.5;
+                Assert.Equal("2.5", Only(Only(Build(chart), "ValueAxis"), "MajorInterval").Value);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void ColumnBasedReportsKeepTheirSelection()
+        {
+            RDLTableReport report = new RDLTableReport();
+            report.DataSetColumns.Add(SearchToolsDbTests.Define("TCustomers", "Region", "Region", ColumnDataTypeEnum.String, "None"));
+            DataTable output = new DataTable();
+            report.DataSourceReBuild(output);
+            Assert.Empty(output.Columns);
+
+            ReportColumnDefinitionCollection all = new ReportColumnDefinitionCollection();
+            all.Add(SearchToolsDbTests.Define("TCustomers", "Region", "Region", ColumnDataTypeEnum.String, "None"));
+            all.Add(SearchToolsDbTests.Define("TCustomers", "Name", "Name", ColumnDataTypeEnum.String, "None"));
+            report.DataSetColumns = all;
+            RDLReportColumnCollection chosen = new RDLReportColumnCollection();
+            chosen.Add(Column("Name", 3));
+            report.PrepareSelectedItem(chosen);
+            Assert.Equal(2, report.BasicColumns.Count);
+            Assert.Equal("Name", Assert.Single(report.SelectedColumns.Cast<ReportColumnDefinition>()).ColumnCode);
         }
 
         [Fact]
@@ -153,6 +202,8 @@ namespace Ease.Tests
             Assert.Equal("HeaderTable", header.TableName);
             Assert.Equal(new object[] { "Sales", "By region", "Region = North" }, header.Rows[0].ItemArray);
             Assert.Equal("Confidential", footer.Rows[0]["footer"]);
+            // A configuration without the company section reads as an empty one.
+            Assert.IsType<InformationForReportToolConfig>(SysInfo.GetConfig("NoSuchSection"));
             XDocument xml = Build(report);
             Assert.Equal(new[] { "Sales", "HeaderTable", "FooterTable" }, xml.Descendants(R + "DataSet").Select(d => (string)d.Attribute("Name")));
         }
@@ -173,8 +224,10 @@ namespace Ease.Tests
             MonoRDLReportColumn amount = Column("Amount", 2);
             amount.Expression = "=Sum(Fields!Amount.Value)";
             matrix.DataFields.Add(amount);
+            matrix.Top = 30;
 
             XElement matrixXml = Only(Build(report), "Matrix");
+            Assert.Equal("30pt", matrixXml.Element(R + "Top").Value);
             Assert.Equal("=Fields!Region.Value", Only(Only(matrixXml, "RowGroupings"), "GroupExpression").Value);
             Assert.Equal("=Fields!Year.Value", Only(Only(matrixXml, "ColumnGroupings"), "GroupExpression").Value);
             Assert.Contains("=Sum(Fields!Amount.Value)", Values(Only(matrixXml, "MatrixCells"), "Value"));
@@ -211,6 +264,10 @@ namespace Ease.Tests
             Assert.Equal(2, rows.Length);
             Assert.Equal(new[] { "Where", "What" }, Values(rows[0], "Value"));
             Assert.Equal(new[] { "1", "2" }, Values(rows[0], "ColSpan"));
+
+            // With no header groups the header is the caption row alone.
+            report.TableHeader.Groups = null;
+            Assert.Single(Build(report).Descendants(R + "Table").Single(t => (string)t.Element(R + "DataSetName") == "Sales").Element(R + "Header").Descendants(R + "TableRow"));
         }
 
         internal static RDLGraphReport ChartReport()
@@ -260,12 +317,14 @@ namespace Ease.Tests
             report.GraphComponent.DataValues[0].ShowPointLabel = true;
             report.GraphComponent.Y.ShowMionorInterval = true;
             report.GraphComponent.Y.ShowMajorGridLines = false;
+            report.GraphComponent.DataValues[0].DataPoint[0].DpElementOutput = DataPointTypeDataElementOutput.NoOutput;
 
             XElement chart = Only(Build(report), "Chart");
             XElement legend = Only(chart, "Legend");
             Assert.Equal("false", legend.Element(R + "Visible").Value);
             Assert.NotNull(legend.Element(R + "Style"));
             Assert.Equal("true", Only(chart, "DataLabel").Element(R + "Visible").Value);
+            Assert.Equal("NoOutput", Only(chart, "DataPoint").Element(R + "DataElementOutput").Value);
             XElement valueAxis = Only(chart, "ValueAxis");
             Assert.Equal("true", Only(valueAxis, "MinorGridLines").Element(R + "ShowGridLines").Value);
             Assert.Empty(valueAxis.Descendants(R + "MajorGridLines"));
@@ -316,6 +375,13 @@ namespace Ease.Tests
             Assert.Contains("Fields!Region.Value", joined.Expression);
             Assert.Contains("Fields!Year.Value", joined.Expression);
             Assert.Equal("=Format(Fields!Total.Value,\"n2\")", total.Expression);
+            MonoRDLReportColumn share = Column("Amount", 2);
+            share.DataType = ColumnDataTypeEnum.Numeric;
+            share.ValFormat = new ValueFormat(ColumnDataTypeEnum.Numeric);
+            share.ValFormat.FormatCodeType = FormatCodeType.Custom;
+            share.ValFormat.FormatCode = "0.0%";
+            Assert.Equal("=(System.Convert.ToDouble(Fields!Amount.Value))", share.FormatExpression);
+            Assert.Equal("0.0%", share.DetailStyle.FormatString);
         }
 
         [Fact]

@@ -107,10 +107,11 @@ namespace Ease.SearchTools.Objects
 			_valFormat = string.Empty;
 			_columnAlignment = ColumnAlignmentEnum.Left;
 		}
-		// Only width, position, name, caption and alignment are set here. Every other field keeps
-		// its language default, so IDs and aggregate are null rather than ID 0 and empty text.
+		// Only width, position, name, caption, alignment and an empty aggregate are set here. Every
+		// other field keeps its language default, so IDs are null rather than ID 0.
 		public  ReportColumn(System.Data.DataColumn column, string caption)
 		{
+			_aggregate = string.Empty;
 			_columnWidth = 0;
 			_columnPosition = 0;
 			_columnName = column.ColumnName;

@@ -1,5 +1,6 @@
 using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using System;
+using System.Globalization;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 
@@ -47,14 +48,14 @@ namespace Ease.SearchTools.RDLCObjects
 												  _axis.Reversed,								//__Reverse
 												  _axis.SideMargins,							//__side margins
 
-												  _axis.MajorInterval.ToString(),				//___Major Interval
-												  _axis.MinorIntreval.ToString(),				//___ Minor Interval
+												  _axis.MajorInterval.ToString(CultureInfo.InvariantCulture),				//___Major Interval
+												  _axis.MinorIntreval.ToString(CultureInfo.InvariantCulture),				//___ Minor Interval
 												
 												  Enum.Parse(typeof(Rdl.AxisTypeMinorTickMarks) ,_axis.MinorTickMarks.ToString()),	//_______Minor Tick Marks
 												  Enum.Parse(typeof(Rdl.AxisTypeMajorTickMarks) ,_axis.MajorTickMarks.ToString()),		//_______Major Tick Marks
 												
-												  _axis.ScaleMax.ToString(),						//_Max
-												  _axis.ScaleMin.ToString(),						//__Min
+												  _axis.ScaleMax.ToString(CultureInfo.InvariantCulture),						//_Max
+												  _axis.ScaleMin.ToString(CultureInfo.InvariantCulture),						//__Min
 												
 												  CreateTitleType(),					//___Title
 												 

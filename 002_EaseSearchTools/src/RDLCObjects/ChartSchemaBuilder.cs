@@ -1,5 +1,6 @@
 using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using System;
+using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -54,10 +55,10 @@ namespace Ease.SearchTools.RDLCObjects
 											   Rdl.ChartTypeDataElementOutput.Auto,				//___ DataElementOutput
 											   _dataSetName,									//___ DataSet Name
 											   _filters,										//___ FilterAndActionsType
-											   _chart.Height > 0 ? string.Format("{0}cm",_chart.Height) : "8cm",//___ height
+											   _chart.Height > 0 ? string.Format(CultureInfo.InvariantCulture, "{0}cm",_chart.Height) : "8cm",//___ height
 											   false,											//___ keepTogether
 											   null,											//___ Label
-											   string.Format("{0}pt",_chart.Left),				//___ left
+											   string.Format(CultureInfo.InvariantCulture, "{0}pt",_chart.Left),				//___ left
 											   new LegendSchemaBuilder(_chart.Legend, _chart.ShowLegend).Legend,	//___ Legend
 											   Enum.Parse(typeof(Rdl.ChartTypePalette),_chart.Pellete.ToString()),	//___<Palette >ChartTypePalette</Palette>
 											   false,											//___ PageBreakAtEnd
@@ -68,11 +69,11 @@ namespace Ease.SearchTools.RDLCObjects
 											   Enum.Parse(typeof(Rdl.ChartTypeSubtype),_chart.ChartSubType.ToString()),		//___<Subtype> type of chart 
 											   null,											//___ 3d properties
 											   new TitleSchemaBuilder(_chart.Title,_chart.TitlePosition,_chart.TitleStyle).Title,// Title ,Position ,Style
-											   string.Format("{0}pt",_chart.Top),	//_____top
+											   string.Format(CultureInfo.InvariantCulture, "{0}pt",_chart.Top),	//_____top
 											   Enum.Parse(typeof(Rdl.ChartTypeType),_chart.ChartType.ToString()),		//___ Type(___Chart type Line,Bar ,Pie ,Line ,Bar,Point)
 											   CreateValueAxis(),			//__ Value Axis
 											   null,						//__ Visibility
-											   string.Format("{0}cm",_chart.Width)			//__ Width
+											   string.Format(CultureInfo.InvariantCulture, "{0}cm",_chart.Width)			//__ Width
 										   };
 
 			_rdlChart.ItemsElementName = new Rdl.ItemsChoiceType27 [] {	Rdl.ItemsChoiceType27.Action, 

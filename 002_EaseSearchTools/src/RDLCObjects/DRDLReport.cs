@@ -1,5 +1,6 @@
 using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using System.Data;
 
@@ -128,15 +129,15 @@ namespace Ease.SearchTools.RDLCObjects
                     this.CreateFooter(),
                     embededImages,
                     //if page width is different than the table width, there will be space at the end of rdl table in IE5
-                    string.Format("{0}in", CurrentReporContext.PageSetupInfo.MaxPossibleContentWidth),
-                    string.Format("{0}in", CurrentReporContext.PageSetupInfo.PrintLayoutModeWidth),
-                    string.Format("{0}in", CurrentReporContext.PageSetupInfo.PrintLayoutModeHeight),
-					string.Format("{0}in", _report.TopMargin),
-					string.Format("{0}in", _report.LeftMargin),
-					string.Format("{0}in", _report.RightMargin),
-					string.Format("{0}in", _report.BottomMargin),
-                    string.Format("{0}in", CurrentReporContext.PageSetupInfo.MaxPossibleContentWidth),
-                    string.Format("{0}in", CurrentReporContext.PageSetupInfo.PrintLayoutModeHeight)
+                    string.Format(CultureInfo.InvariantCulture, "{0}in", CurrentReporContext.PageSetupInfo.MaxPossibleContentWidth),
+                    string.Format(CultureInfo.InvariantCulture, "{0}in", CurrentReporContext.PageSetupInfo.PrintLayoutModeWidth),
+                    string.Format(CultureInfo.InvariantCulture, "{0}in", CurrentReporContext.PageSetupInfo.PrintLayoutModeHeight),
+					string.Format(CultureInfo.InvariantCulture, "{0}in", _report.TopMargin),
+					string.Format(CultureInfo.InvariantCulture, "{0}in", _report.LeftMargin),
+					string.Format(CultureInfo.InvariantCulture, "{0}in", _report.RightMargin),
+					string.Format(CultureInfo.InvariantCulture, "{0}in", _report.BottomMargin),
+                    string.Format(CultureInfo.InvariantCulture, "{0}in", CurrentReporContext.PageSetupInfo.MaxPossibleContentWidth),
+                    string.Format(CultureInfo.InvariantCulture, "{0}in", CurrentReporContext.PageSetupInfo.PrintLayoutModeHeight)
 				};
 
                 report.ItemsElementName = new Rdl.ItemsChoiceType37[]{
@@ -343,7 +344,7 @@ namespace Ease.SearchTools.RDLCObjects
             myTable.Name = "RptFooterTable";
             // Top uses afterHeight in cm, Left is 0.125in and Height is 1.875in, in the same order
             // as the element names below.
-            myTable.Items = new object[] { string.Format("{0}cm", afterHeight), "0.125in", "1.875in", 
+            myTable.Items = new object[] { string.Format(CultureInfo.InvariantCulture, "{0}cm", afterHeight), "0.125in", "1.875in", 
                                         this.CreateTableColumns(), this.CreateRptFooterDetails(),
                                         dataSetName, Convert.ToUInt32(zindex) };
             myTable.ItemsElementName = new Rdl.ItemsChoiceType21[]{
@@ -395,7 +396,7 @@ namespace Ease.SearchTools.RDLCObjects
             double maxallowedWidth = CurrentReporContext.PageSetupInfo.MaxPossibleContentWidth - 0.15;
             double width = maxallowedWidth > 0 ? maxallowedWidth : 5;
             column.Items = new object[]{
-										string.Format("{0}in", width)
+										string.Format(CultureInfo.InvariantCulture, "{0}in", width)
 										};
             return column;
         }
@@ -414,7 +415,7 @@ namespace Ease.SearchTools.RDLCObjects
         private Rdl.EmbeddedImagesType CreateImages(string[][] imageNameAndPath)
         {
             // Only images whose builder produced a string are kept, so the returned array may be
-            // shorter than the input or empty.
+            // shorter than the input; with none kept there are no embedded images at all.
             List<Rdl.EmbeddedImageType> images = new List<Rdl.EmbeddedImageType>();
 
             // This replaces any earlier list, so GetImages only sees images from the latest call.
@@ -437,7 +438,7 @@ namespace Ease.SearchTools.RDLCObjects
             {
                 embedddedImages.EmbeddedImage[i] = images[i];
             }
-            return embedddedImages;
+            return images.Count > 0 ? embedddedImages : null;
         }
 
         private EmbededImageTypeRDLSchemaBuilder GetImages(string name)
@@ -479,13 +480,13 @@ namespace Ease.SearchTools.RDLCObjects
                     this.CreateFooter(),
                     this.RdlReport.Items[5],
                     //if page width is different than the table width, there will be space at the end of rdl table in IE5
-                    string.Format("{0}in", CurrentReporContext.PageSetupInfo.MaxPossibleContentWidth),
-                    string.Format("{0}in", CurrentReporContext.PageSetupInfo.PrintLayoutModeWidth),
-                    string.Format("{0}in", CurrentReporContext.PageSetupInfo.PrintLayoutModeHeight),
-					string.Format("{0}in", CurrentReporContext.PageSetupInfo.TopMargin),
-					string.Format("{0}in", CurrentReporContext.PageSetupInfo.LeftMargin),
-					string.Format("{0}in", CurrentReporContext.PageSetupInfo.RightMargin),
-					string.Format("{0}in", CurrentReporContext.PageSetupInfo.BottomMargin)
+                    string.Format(CultureInfo.InvariantCulture, "{0}in", CurrentReporContext.PageSetupInfo.MaxPossibleContentWidth),
+                    string.Format(CultureInfo.InvariantCulture, "{0}in", CurrentReporContext.PageSetupInfo.PrintLayoutModeWidth),
+                    string.Format(CultureInfo.InvariantCulture, "{0}in", CurrentReporContext.PageSetupInfo.PrintLayoutModeHeight),
+					string.Format(CultureInfo.InvariantCulture, "{0}in", CurrentReporContext.PageSetupInfo.TopMargin),
+					string.Format(CultureInfo.InvariantCulture, "{0}in", CurrentReporContext.PageSetupInfo.LeftMargin),
+					string.Format(CultureInfo.InvariantCulture, "{0}in", CurrentReporContext.PageSetupInfo.RightMargin),
+					string.Format(CultureInfo.InvariantCulture, "{0}in", CurrentReporContext.PageSetupInfo.BottomMargin)
 				};
 
                 rdlReport.ItemsElementName = new Rdl.ItemsChoiceType37[]{

@@ -21,7 +21,7 @@ namespace Ease.SearchTools.RDLCObjects
 		{
 			_dp = new Rdl.DataPointType();
 			_dp.Items = new object[]{dtElementName,		
-										Enum.Parse(typeof(Rdl.DataPointTypeDataElementOutput),dataElementOutput.ToString()),
+										Enum.Parse(typeof(Rdl.DataPointTypeDataElementOutput),dp.DpElementOutput.ToString()),
 										new DataLabelTypeSchemaBuilder(dp.Datalabel.Label,
 																		dp.Datalabel.Rotation,
 																		dp.Datalabel.Style,
@@ -42,7 +42,7 @@ namespace Ease.SearchTools.RDLCObjects
 		{
 			DataPoint dp = data.DataPoint[0] ; 
 			_dp = new Rdl.DataPointType();
-			_dp.Items = new object[]{Enum.Parse(typeof(Rdl.DataPointTypeDataElementOutput),dataElementOutput.ToString()),
+			_dp.Items = new object[]{Enum.Parse(typeof(Rdl.DataPointTypeDataElementOutput),dp.DpElementOutput.ToString()),
 										new DataLabelTypeSchemaBuilder(dp.Datalabel.Label,
 											dp.Datalabel.Rotation,
 											dp.Datalabel.Style,

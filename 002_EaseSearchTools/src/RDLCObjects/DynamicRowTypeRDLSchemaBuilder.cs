@@ -1,3 +1,4 @@
+using System.Globalization;
 using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using Ease.Core.Framework;
 using Ease.SearchTools;
@@ -28,7 +29,7 @@ namespace Ease.SearchTools.RDLCObjects {
                 // inches and centimetres.
                 if(column.ColumnWidth > 0)
                 {
-                    _width = column.ColumnWidth.ToString() + "cm";
+                    _width = column.ColumnWidth.ToString(CultureInfo.InvariantCulture) + "cm";
                 }
                 DynamicColumnsRowsTypeRDLScemaBuilder dynamicRow =
                     new DynamicColumnsRowsTypeRDLScemaBuilder(column);

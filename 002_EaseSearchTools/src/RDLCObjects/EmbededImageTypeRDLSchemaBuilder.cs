@@ -58,14 +58,12 @@ namespace Ease.SearchTools.RDLCObjects
 
             if (fileInfo.Exists)
             {
-                MemoryStream memStream = new System.IO.MemoryStream();
                 Byte[] buffer          = null ;
 
                 Image image = Image.FromFile(path);
-                // Saving in the image's own RawFormat keeps the original encoding, so the base64
-                // data matches the MIME type recorded below.
-                image.Save(memStream, image.RawFormat);
-                buffer         = memStream.ToArray();
+                // The file's own bytes are embedded, so the base64 data matches the MIME type
+                // recorded below whatever the format.
+                buffer         = File.ReadAllBytes(path);
                 _encryptedImage = Convert.ToBase64String(buffer);
 
                 _embeddedImage = new Rdl.EmbeddedImageType();
@@ -77,6 +75,7 @@ namespace Ease.SearchTools.RDLCObjects
                 // These element names pair one to one, by position, with the entries in Items.
                 _embeddedImage.ItemsElementName = new Rdl.ItemsChoiceType35[]{ Rdl.ItemsChoiceType35.ImageData , Rdl.ItemsChoiceType35.MIMEType};
                 _mimeType = string.Format("image/{0}", GetMimeName(image.RawFormat.Guid)) ;
+                image.Dispose();
                 _clrImageName = _embeddedImage.Name  ;
                 _name = name;
                 _imageStringCreated = true;

@@ -1,5 +1,6 @@
 using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using System;
+using System.Globalization;
 
 namespace Ease.SearchTools.RDLCObjects
 {
@@ -834,11 +835,11 @@ namespace Ease.SearchTools.RDLCObjects
 					// entry is null when FormatString is empty, and style.FormatString must not be
 					// null.
 					_styleType.Items = new object[]{style.BackGroundColor, CreateBorderColorStyleWidth(style.BorderColor),
-						CreateBorderColorStyleWidth(style.BorderStyle), style.FontName, string.Format("{0}", style.FontSize), 
+						CreateBorderColorStyleWidth(style.BorderStyle), style.FontName, string.Format(CultureInfo.InvariantCulture, "{0}", style.FontSize), 
 						style.FontWeight, style.FontStyle, style.TextAlign, style.VerticalAlign, style.TxtDecoration,
-						string.Format("{0}cm", (style.PaddingLeft > 0 ? style.PaddingLeft : 0.02)), string.Format("{0}cm",(style.PaddingTop > 0 ? style.PaddingTop : 0.02)),
-						string.Format("{0}cm",(style.PaddingRight > 0 ? style.PaddingRight : 0.02)), string.Format("{0}cm",(style.PaddingBottom > 0 ? style.PaddingBottom: 0.02)),
-						CreateBorderColorStyleWidth(string.Format("{0}pt",style.BorderWidth)),style.ForeColor, (!style.FormatString.Equals(string.Empty))?style.FormatString:null}; 
+						string.Format(CultureInfo.InvariantCulture, "{0}cm", (style.PaddingLeft > 0 ? style.PaddingLeft : 0.02)), string.Format(CultureInfo.InvariantCulture, "{0}cm",(style.PaddingTop > 0 ? style.PaddingTop : 0.02)),
+						string.Format(CultureInfo.InvariantCulture, "{0}cm",(style.PaddingRight > 0 ? style.PaddingRight : 0.02)), string.Format(CultureInfo.InvariantCulture, "{0}cm",(style.PaddingBottom > 0 ? style.PaddingBottom: 0.02)),
+						CreateBorderColorStyleWidth(string.Format(CultureInfo.InvariantCulture, "{0}pt",style.BorderWidth)),style.ForeColor, (!style.FormatString.Equals(string.Empty))?style.FormatString:null}; 
 						
 					_styleType.ItemsElementName = new Rdl.ItemsChoiceType5[] {Rdl.ItemsChoiceType5.BackgroundColor, Rdl.ItemsChoiceType5.BorderColor, Rdl.ItemsChoiceType5.BorderStyle,
 					Rdl.ItemsChoiceType5.FontFamily, Rdl.ItemsChoiceType5.FontSize, Rdl.ItemsChoiceType5.FontWeight, Rdl.ItemsChoiceType5.FontStyle, Rdl.ItemsChoiceType5.TextAlign, 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections.Generic;
 using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using Ease.SearchTools.Objects;
@@ -213,7 +214,7 @@ namespace Ease.SearchTools.RDLCObjects
                 {
                     // A positive component Height replaces the 11pt default. For example, Height
                     // 20 gives "20pt".
-                    _hight = string.Format("{0}pt", _mc.Height);
+                    _hight = string.Format(CultureInfo.InvariantCulture, "{0}pt", _mc.Height);
                 }
                 if (!_hight.Trim().Equals(string.Empty))
                 {
@@ -230,7 +231,7 @@ namespace Ease.SearchTools.RDLCObjects
                 {
                     // Left is in points. Any value of 0 or more replaces the 5pt default, so "5pt"
                     // is used only when Left is negative.
-                    _left = string.Format("{0}pt", _mc.Left);
+                    _left = string.Format(CultureInfo.InvariantCulture, "{0}pt", _mc.Left);
                 }
                 items.Add(_left);
                 elements.Add(Rdl.ItemsChoiceType19.Left);
@@ -238,9 +239,9 @@ namespace Ease.SearchTools.RDLCObjects
                 //Top
                 if (_mc.Top >= 0)
                 {
-                    // Both branches produce "0.75in", so any Top of 0 or more yields 0.75in and a
-                    // negative Top keeps "5pt".
-                    _top = _mc.Top == 0 ? "0.75in" : string.Format("0.75in");
+                    // Top is in points, as Left is, and zero is moved down to 0.75in. A negative Top
+                    // keeps "5pt".
+                    _top = _mc.Top == 0 ? "0.75in" : string.Format(CultureInfo.InvariantCulture, "{0}pt", _mc.Top);
                 }
                 items.Add(_top);
                 elements.Add(Rdl.ItemsChoiceType19.Top);
@@ -320,7 +321,7 @@ namespace Ease.SearchTools.RDLCObjects
                 {
                     // Width is written in inches, unlike Left and Height, which are in points.
                     // With Width 0 or less the Width element is left out.
-                    _width = string.Format("{0}in", _mc.Width);
+                    _width = string.Format(CultureInfo.InvariantCulture, "{0}in", _mc.Width);
                 }
                 if (!_width.Trim().Equals(string.Empty))
                 {
@@ -362,10 +363,10 @@ namespace Ease.SearchTools.RDLCObjects
         {
             this._columnGroupings = new Rdl.ColumnGroupingsType();
             // There is one grouping per column field, plus one slot for a static data-field
-            // grouping when there is more than one data field. Example: 2 column fields and 3 data
-            // fields give 3 slots.
+            // grouping when static fields are shown at column level with more than one data
+            // field. Example: 2 column fields and 3 data fields give 3 slots.
             int col = _mc.ColumnFiels.Count;
-            if (_mc.DataFields.Count > 1) col++;
+            if (_mc.ShowstaticField == ShowStaticField.AtColumnLevel && _mc.DataFields.Count > 1) col++;
             this._columnGroupings.ColumnGrouping = new Rdl.ColumnGroupingType[col];
             for (int i = 0; i < _mc.ColumnFiels.Count; i++)
             {
@@ -379,8 +380,7 @@ namespace Ease.SearchTools.RDLCObjects
                     throw new Exception("Unable to craete Dynamic Column");
                 }
             }
-            // The extra slot is filled only when static fields are shown at column level. At row
-            // level with several data fields, the last column slot stays null.
+            // The extra slot is filled only when static fields are shown at column level.
             if (_mc.ShowstaticField == ShowStaticField.AtColumnLevel && _mc.DataFields.Count > 1)
             {
                 StaticColumnGroupingTypeRDLSchemaBuilder sTemp = new StaticColumnGroupingTypeRDLSchemaBuilder(_mc.DataFields);
@@ -533,7 +533,7 @@ namespace Ease.SearchTools.RDLCObjects
                 for (int i = 0; i < column.Length; i++)
                 {
                     column[i] = new Rdl.MatrixColumnType();
-                    column[i].Items = new object[1] { string.Format("{0}cm", _mc.DataFields[i].ColumnWidth)}; // item width
+                    column[i].Items = new object[1] { string.Format(CultureInfo.InvariantCulture, "{0}cm", _mc.DataFields[i].ColumnWidth)}; // item width
                 }
             }
             else

@@ -1,5 +1,6 @@
 using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 
 using Ease.SearchTools.Objects;
@@ -64,7 +65,7 @@ namespace Ease.SearchTools.RDLCObjects
 				expression += PrintReportDateTimeExpression + PageNoExpression;
 			}
 			//1. use specified order of elements
-			reportItems.Items = new object []{CreateTextBoxTypeForFooter("PageNo",txtWidth.ToString()+ "in","0.0in",expression.Trim().Equals("=") ? "" : expression,"Tahoma","Normal","8.25pt","Normal","None")};
+			reportItems.Items = new object []{CreateTextBoxTypeForFooter("PageNo",txtWidth.ToString(CultureInfo.InvariantCulture)+ "in","0.0in",expression.Trim().Equals("=") ? "" : expression,"Tahoma","Normal","8.25pt","Normal","None")};
 
 		
 		
@@ -82,7 +83,7 @@ namespace Ease.SearchTools.RDLCObjects
 			txtBox.Name =  name;
 			// The box is the content width minus 0.125in, e.g. 8.5 gives 8.375in, with zero height,
 			// at the given top and left. It grows to fit two lines.
-			txtBox.Items = new object[]{string.Format("{0}in",CurrentReporContext.PageSetupInfo.MaxPossibleContentWidth - 0.125),"0.0in",top,left,expression,StyleTypeRDLSchemaBuilder.CreateStyle(
+			txtBox.Items = new object[]{string.Format(CultureInfo.InvariantCulture, "{0}in",CurrentReporContext.PageSetupInfo.MaxPossibleContentWidth - 0.125),"0.0in",top,left,expression,StyleTypeRDLSchemaBuilder.CreateStyle(
 															FontFamily	//Font Family
 														   ,FontSize	//Size
 														   ,FontWeight 	//Weight

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Drawing;
 using Rdl = Ease.SearchTools.Objects.RDLObjects2008;
 using Ease.SearchTools.Objects;
@@ -57,15 +58,15 @@ namespace Ease.SearchTools.RDLCObjects
             Ease.SearchTools.Objects.SysInfo sysinfo = Ease.SearchTools.Objects.SysInfo.GetSysInfo();
             // Starts as the logo's left offset (0.125in), so with no logo the text boxes begin at
             // 0.125in. When a logo is printed its width is added, so the text starts right after
-            // the image.
+            // the image; without a logo builder there is no image and no gap.
             double logoWidth = 0.125;
             Rdl.ImageType image = null;
 
-            if (_report.PrintLogo && !sysinfo.ImageName.Equals(string.Empty)
+            if (_report.PrintLogo && _logoBuilder != null && !sysinfo.ImageName.Equals(string.Empty)
                             && !(sysinfo.ImageHeight.Equals(string.Empty)) && !(sysinfo.ImageWidth.Equals(string.Empty)))
             {
-                logoWidth += Convert.ToDouble(sysinfo.ImageWidth);
-                image = CreateImageType(Convert.ToDouble(sysinfo.ImageWidth), Convert.ToDouble(sysinfo.ImageHeight));
+                logoWidth += Convert.ToDouble(sysinfo.ImageWidth, CultureInfo.InvariantCulture);
+                image = CreateImageType(Convert.ToDouble(sysinfo.ImageWidth, CultureInfo.InvariantCulture), Convert.ToDouble(sysinfo.ImageHeight, CultureInfo.InvariantCulture));
             }
 
 
@@ -84,8 +85,8 @@ namespace Ease.SearchTools.RDLCObjects
                     ColumnAlignmentEnum.Left.ToString(), BorderStyleEnum.None.ToString(),
                     Color.White.Name, 1d, Color.White.Name, 0.02,
                     0.02, 0.02, 0.02)).StyleType, //Name text box style 13pt, Tahoma, Bold 
-                "0.15in", string.Format("{0}in", logoWidth),
-                "0.375in", string.Format("{0}in", textBoxWidth), Convert.ToUInt32(1)).TextBox;
+                "0.15in", string.Format(CultureInfo.InvariantCulture, "{0}in", logoWidth),
+                "0.375in", string.Format(CultureInfo.InvariantCulture, "{0}in", textBoxWidth), Convert.ToUInt32(1)).TextBox;
 
 
             Rdl.TextboxType titleBox = new TextBoxTypeRDLSchemaBuilder(sysinfo.Address,
@@ -95,8 +96,8 @@ namespace Ease.SearchTools.RDLCObjects
                     ColumnAlignmentEnum.Left.ToString(), BorderStyleEnum.None.ToString(),
                     Color.White.Name, 1d, Color.White.Name, 0.02,
                     0.02, 0.02, 0.02)).StyleType,
-                "0.45in", string.Format("{0}in", logoWidth),
-                "0.25in", string.Format("{0}in", textBoxWidth), Convert.ToUInt32(2)).TextBox;
+                "0.45in", string.Format(CultureInfo.InvariantCulture, "{0}in", logoWidth),
+                "0.25in", string.Format(CultureInfo.InvariantCulture, "{0}in", textBoxWidth), Convert.ToUInt32(2)).TextBox;
            
             // The contact line joins web, email, phone and fax with commas and no spaces. An empty
             // field still leaves its comma, for example "a,,b,c".
@@ -109,8 +110,8 @@ namespace Ease.SearchTools.RDLCObjects
                     ColumnAlignmentEnum.Left.ToString(), BorderStyleEnum.None.ToString(),
                     Color.White.Name, 1d, Color.White.Name, 0.02,
                     0.02, 0.02, 0.02)).StyleType,
-                "0.65in", string.Format("{0}in", logoWidth),
-                "0.25in", string.Format("{0}in", textBoxWidth), Convert.ToUInt32(3)).TextBox;
+                "0.65in", string.Format(CultureInfo.InvariantCulture, "{0}in", logoWidth),
+                "0.25in", string.Format(CultureInfo.InvariantCulture, "{0}in", textBoxWidth), Convert.ToUInt32(3)).TextBox;
             
                // The rule sits at 0.95in, just below the 1in header's text boxes, and is 0.15in
                // narrower than the content width.
@@ -137,8 +138,8 @@ namespace Ease.SearchTools.RDLCObjects
                 ImageBox.Items = new object[8] {
                     "0.125in",
                     "0.25in",
-                    string.Format("{0}in",height),
-                    string.Format("{0}in",width),
+                    string.Format(CultureInfo.InvariantCulture, "{0}in",height),
+                    string.Format(CultureInfo.InvariantCulture, "{0}in",width),
                     _logoBuilder.ClrImageName,
                     Rdl.ImageTypeSource.Embedded,
                     Rdl.ImageTypeSizing.FitProportional,
@@ -170,7 +171,7 @@ namespace Ease.SearchTools.RDLCObjects
                 "0in",
                 "0.0in",
                 "0.95in",
-                string.Format("{0}in",width),
+                string.Format(CultureInfo.InvariantCulture, "{0}in",width),
                 new StyleTypeRDLSchemaBuilder(new Style(BorderStyleEnum.Solid)).StyleType};
 
                 line.ItemsElementName = new Rdl.ItemsChoiceType11[5] {

@@ -30,8 +30,10 @@ namespace Ease.SearchTools.RDLCObjects
         public RDLColumnBasedReport()
         {
             // Starts empty so that DataSourceReBuild and PrepareSelectedItem can iterate without a
-            // null check. _selectedColumns stays null until it is set.
+            // null check. The selection starts as the same collection, as the DataSetColumns
+            // setter makes it.
             _dataSetColumns = new ReportColumnDefinitionCollection();
+            _selectedColumns = _dataSetColumns;
         }
 
         #endregion "constructors"
@@ -107,8 +109,8 @@ namespace Ease.SearchTools.RDLCObjects
         {
             get
             {
-                // Rebuilt on every read. With no dataset columns, the last built value, or null,
-                // is returned.
+                // Rebuilt on every read, keeping the selection. With no dataset columns, the last
+                // built value, or null, is returned.
                 PrepareBasicColumns();
                 return _basicColumns;
             }
@@ -147,7 +149,6 @@ namespace Ease.SearchTools.RDLCObjects
         {
             if (_dataSetColumns != null && _dataSetColumns.Count > 0)
             {
-                _selectedColumns = this.DataSetColumns;
                 this._basicColumns = new RDLReportColumnCollection();
                 foreach (ReportColumnDefinition rcd in _dataSetColumns)
                 {

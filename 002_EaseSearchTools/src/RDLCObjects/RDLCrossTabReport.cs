@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 using Ease.Core.Framework;
 using Ease.SearchTools.Objects;
@@ -69,7 +70,7 @@ namespace Ease.SearchTools.RDLCObjects
                         #region DetailStyle
                         column.DetailStyle = new Style(
                              item.ColumnDetailFontName,
-                             String.Format("{0}pt", item.ColumnDetailFontSize),
+                             String.Format(CultureInfo.InvariantCulture, "{0}pt", item.ColumnDetailFontSize),
                              item.ColumnDetailFontBold ? FontWeightEnum.Bold.ToString() : FontWeightEnum.Normal.ToString(),
                              item.ColumnDetailFontItalic ? FontStyleEnum.Italic.ToString() : FontStyleEnum.Normal.ToString(),
                              item.ColumnDetailFontUnderline ? TextDecorationEnum.Underline.ToString() : TextDecorationEnum.None.ToString(),
@@ -79,7 +80,7 @@ namespace Ease.SearchTools.RDLCObjects
                         #region HeaderStyle
                         column.HeaderStyle = new Style(
                               item.ColumnHeaderFontName,
-                              String.Format("{0}pt", item.ColumnHeaderFontSize),
+                              String.Format(CultureInfo.InvariantCulture, "{0}pt", item.ColumnHeaderFontSize),
                               item.ColumnHeaderFontBold ? FontWeightEnum.Bold.ToString() : FontWeightEnum.Normal.ToString(),
                               item.ColumnHeaderFontItalic ? FontStyleEnum.Italic.ToString() : FontStyleEnum.Normal.ToString(),
                               item.ColumnHeaderFontUnderline ? TextDecorationEnum.Underline.ToString() : TextDecorationEnum.None.ToString(),

@@ -141,10 +141,10 @@ namespace Ease.SearchTools.RDLCObjects
 								}
 								else if(_valFormat.DataType == ColumnDataTypeEnum.Numeric)
 								{
-									// The formatted text is turned back into a double so the cell
-									// stays numeric; for value 3.14159 and code "0.00" the cell
-									// gets 3.14.
-									_formatExpression = string.Format("=System.Convert.ToDouble((System.Convert.ToDouble({0}).ToString(\"{1}\")))",Expression.Substring(1) ,_valFormat.FormatCode); // striping out the first '='
+									// The cell stays a double and the detail style shows it in the
+									// code, so "0.00", "0.0%" or "$#,##0" all keep the cell numeric.
+									DetailStyle.FormatString = _valFormat.FormatCode;
+									_formatExpression = string.Format("=(System.Convert.ToDouble({0}))",Expression.Substring(1)); // striping out the first '='
 								}
 							}
 							else if(_valFormat.FormatCodeType == FormatCodeType.Standard)

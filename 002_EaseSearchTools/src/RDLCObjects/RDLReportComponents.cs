@@ -291,12 +291,12 @@ namespace Ease.SearchTools.RDLCObjects
 
 
         /// <summary>
-        /// There is one header row per level below the deepest. Each top-level group starts at
-        /// level 0 and fills the levels beneath it recursively.
+        /// There is one header row per level below the deepest, and none without groups. Each
+        /// top-level group starts at level 0 and fills the levels beneath it recursively.
         /// </summary>
         public ComplexHeaderRow[] PrepareHeaderRows()
         {
-            _headerRows = new ComplexHeaderRow[MeasureDepth() - 1];
+            _headerRows = new ComplexHeaderRow[_groups == null || _groups.Count == 0 ? 0 : MeasureDepth() - 1];
             _dataColumnRow = new RDLReportColumnCollection();
 
             _normalizedGroups = NormalizeMe();

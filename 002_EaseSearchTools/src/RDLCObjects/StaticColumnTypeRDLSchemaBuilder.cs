@@ -29,8 +29,8 @@ namespace Ease.SearchTools.RDLCObjects {
             TextBoxTypeRDLSchemaBuilder headerTextbox = 
                 new TextBoxTypeRDLSchemaBuilder(column.ColumnCaption, columnStyle.StyleType);
 
-            // A null column, or a caption that yields no textbox, leaves StaticColumnTypeCreated
-            // false, which makes the grouping builder throw.
+            // A null column, or a caption that yields no textbox or report item, leaves
+            // StaticColumnTypeCreated false, which makes the grouping builder throw.
             if(headerTextbox.TextBoxCreated) 
             {
                 ReportItemRDLSchemaBuilder reportItem = new ReportItemRDLSchemaBuilder(headerTextbox.TextBox);
@@ -38,11 +38,8 @@ namespace Ease.SearchTools.RDLCObjects {
                 {
                     _staticColumnType = new Rdl.StaticColumnType();
                     _staticColumnType.Items = new object[] {reportItem.ReportItem};
+                    _staticColumnTypeCreated = true;
                 }
-                
-                // The flag is set whenever the textbox exists, even if the report item was not
-                // built, so StaticColumnType can be null while StaticColumnTypeCreated is true.
-                _staticColumnTypeCreated = true;
             }
         }
         #endregion

@@ -29,8 +29,8 @@ namespace Ease.SearchTools.RDLCObjects {
             TextBoxTypeRDLSchemaBuilder headerTextbox= 
                 new TextBoxTypeRDLSchemaBuilder(column.ColumnCaption, columnStyle.StyleType);
 
-            // A null column or a missing textbox leaves StaticRowTypeCreated false, which makes
-            // the row grouping builder throw.
+            // A null column or a missing textbox or report item leaves StaticRowTypeCreated
+            // false, which makes the row grouping builder throw.
             if(headerTextbox.TextBoxCreated) 
             {
                 ReportItemRDLSchemaBuilder reportItem = new ReportItemRDLSchemaBuilder(headerTextbox.TextBox);
@@ -38,11 +38,8 @@ namespace Ease.SearchTools.RDLCObjects {
                 {
                     _staticRowType = new Rdl.StaticRowType();
                     _staticRowType.Items = new object[] {reportItem.ReportItem};
+                    _staticRowTypeCreated = true;
                 }
-                
-                // Set once the textbox exists, so StaticRowType may still be null while
-                // StaticRowTypeCreated is true.
-                _staticRowTypeCreated = true;
             }
         }
         #endregion

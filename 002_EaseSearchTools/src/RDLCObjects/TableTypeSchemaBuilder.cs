@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Ease.Core;
 using Ease.Core.Framework;
 using System.Windows.Forms;
@@ -227,7 +228,7 @@ namespace Ease.SearchTools.RDLCObjects
                 // Height is in points and only a positive value replaces the 11pt default. For
                 // example, 20 gives "20pt".
                 if (_tc.Height > 0)
-                    _hight = string.Format("{0}pt", _tc.Height);
+                    _hight = string.Format(CultureInfo.InvariantCulture, "{0}pt", _tc.Height);
 
                 items.Add(_hight);
                 itemElementName.Add(Rdl.ItemsChoiceType21.Height);
@@ -244,7 +245,7 @@ namespace Ease.SearchTools.RDLCObjects
                 // Left is in points and zero counts as set, so 0 gives "0pt". Only a negative
                 // value keeps the 5pt default.
                 if (_tc.Left >= 0)
-                    _left = string.Format("{0}pt", _tc.Left);
+                    _left = string.Format(CultureInfo.InvariantCulture, "{0}pt", _tc.Left);
 
                 items.Add(_left);
                 itemElementName.Add(Rdl.ItemsChoiceType21.Left);
@@ -306,7 +307,7 @@ namespace Ease.SearchTools.RDLCObjects
                 // In this layout Top is in inches and zero is moved down to 0.75in. For example,
                 // 1.5 gives "1.5in" and 0 gives "0.75in". A negative value keeps the 5pt default.
                 if (_tc.Top >= 0)
-                    _top = _tc.Top == 0 ? "0.75in" : string.Format("{0}in", _tc.Top);
+                    _top = _tc.Top == 0 ? "0.75in" : string.Format(CultureInfo.InvariantCulture, "{0}in", _tc.Top);
 
                 items.Add(_top);
                 itemElementName.Add(Rdl.ItemsChoiceType21.Top);
@@ -320,7 +321,7 @@ namespace Ease.SearchTools.RDLCObjects
                 // Width is in inches and only a positive value is written. Otherwise _width stays
                 // empty and no Width element is added.
                 if (_tc.Width > 0)
-                    _width = string.Format("{0}in", _tc.Width);
+                    _width = string.Format(CultureInfo.InvariantCulture, "{0}in", _tc.Width);
 
                 if (!_width.Trim().Equals(string.Empty))
                 {
@@ -460,7 +461,7 @@ namespace Ease.SearchTools.RDLCObjects
                 }
 
                 if (_tc.Height > 0)
-                    _hight = string.Format("{0}pt", _tc.Height);
+                    _hight = string.Format(CultureInfo.InvariantCulture, "{0}pt", _tc.Height);
 
                 items.Add(_hight);
                 itemElementName.Add(Rdl.ItemsChoiceType21.Height);
@@ -475,7 +476,7 @@ namespace Ease.SearchTools.RDLCObjects
                 }
 
                 if (_tc.Left >= 0)
-                    _left = string.Format("{0}pt", _tc.Left);
+                    _left = string.Format(CultureInfo.InvariantCulture, "{0}pt", _tc.Left);
 
                 items.Add(_left);
                 itemElementName.Add(Rdl.ItemsChoiceType21.Left);
@@ -536,7 +537,7 @@ namespace Ease.SearchTools.RDLCObjects
 
                 // Unlike CreateTable, Top is taken in points here, so 2 gives "2pt", not "2in".
                 if (_tc.Top >= 0)
-                    _top = string.Format("{0}pt", _tc.Top);
+                    _top = string.Format(CultureInfo.InvariantCulture, "{0}pt", _tc.Top);
 
                 items.Add(_top);
                 itemElementName.Add(Rdl.ItemsChoiceType21.Top);
@@ -548,7 +549,7 @@ namespace Ease.SearchTools.RDLCObjects
                 }
 
                 if (_tc.Width > 0)
-                    _width = string.Format("{0}in", _tc.Width);
+                    _width = string.Format(CultureInfo.InvariantCulture, "{0}in", _tc.Width);
 
                 if (!_width.Trim().Equals(string.Empty))
                 {
@@ -1013,7 +1014,7 @@ namespace Ease.SearchTools.RDLCObjects
         private Rdl.TableColumnType CreateTableColumn(RDLReportColumn column)
         {
             Rdl.TableColumnType retVal = new Rdl.TableColumnType();
-            retVal.Items = new object[] { string.Format("{0}cm", column.ColumnWidth) };
+            retVal.Items = new object[] { string.Format(CultureInfo.InvariantCulture, "{0}cm", column.ColumnWidth) };
 
             return retVal;
         }
