@@ -143,6 +143,7 @@ namespace Ease.Tests
                 XDocument xml = Build(table);
                 Assert.Equal("0.75in", xml.Root.Element(R + "TopMargin").Value);
                 Assert.Equal("0.5in", Only(xml, "Image").Element(R + "Height").Value);
+                Assert.Contains("0.02cm", Values(xml, "PaddingLeft"));
 
                 RDLGraphReport chart = ChartReport();
                 chart.GraphComponent.Y.MajorInterval = 2.5;
