@@ -12,7 +12,6 @@ namespace Ease.SearchTools.RDLCObjects
 		private Rdl.DataPointType _dp = null;
 
 		private string dtElementName = string.Empty;
-		private DataPointTypeDataElementOutput dataElementOutput = DataPointTypeDataElementOutput.Output;
 	
 		/// <summary>
 		/// The items start with the element name, which holds an empty string at this point.
