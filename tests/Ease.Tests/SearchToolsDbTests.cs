@@ -301,6 +301,17 @@ namespace Ease.Tests
             DataTable data = picker.GetPickerData();
             Assert.Equal(new[] { "Cedar" }, data.Rows.Cast<DataRow>().Select(r => r[0].ToString()));
             Assert.Equal("Name", data.Columns[0].ColumnName);
+
+            // Only the query's own WHERE takes the clause: not a literal's, a name's or a subquery's, and a query without one gets it added.
+            foreach (string[] query in new[] {
+                new[] { "SELECT Name, 'Sold where?' AS Note FROM TCustomers WHERE Region = 'North'", " WHERE CustomerID > 1" },
+                new[] { "SELECT c.Name FROM (SELECT Name, CustomerID AS ID FROM TCustomers WHERE Region = 'North') c WHERE c.Name <> ''", " WHERE c.ID > 1" },
+                new[] { "SELECT Name, Region AS Somewhere FROM TCustomers", " WHERE CustomerID > 1 AND Region = 'North'" } })
+            {
+                picker.UserData = query[0];
+                picker.WhereClauses = query[1];
+                Assert.Equal(new[] { "Cedar" }, picker.GetPickerData().Rows.Cast<DataRow>().Select(r => r[0].ToString()));
+            }
         }
 
         [Fact]

@@ -575,10 +575,11 @@ namespace Ease.SearchTools.Objects {
                 {
                     //User definition
                     a_sql = this.UserData;
-                    if (a_sql.ToLower().Contains("where") && this.WhereClauses.ToString()!=string.Empty)
+                    int iWhere = IndexOfOwnWhere(a_sql);
+                    if (iWhere >= 0 && this.WhereClauses.ToString()!=string.Empty)
                     {
-                        // Only the first WHERE keyword takes the extra clause; the rest of the query keeps its case.
-                        a_sql = new System.Text.RegularExpressions.Regex(@"\bwhere\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase).Replace(a_sql, _sWhereClause.Replace("$", "$$") + " and", 1);
+                        // The query's own WHERE takes the extra clause; the rest of the query keeps its case.
+                        a_sql = a_sql.Substring(0, iWhere) + _sWhereClause + " and" + a_sql.Substring(iWhere + 5);
                     }
                     else
                     {
@@ -610,6 +611,30 @@ namespace Ease.SearchTools.Objects {
             } catch (ServiceException ex) {
                 throw new ServiceException(ex.Message, ex);
             }
+        }
+
+        // The first whole word WHERE outside literals, quoted names and parentheses, or -1.
+        private static int IndexOfOwnWhere(string sql)  {
+            int depth = 0;
+            char closing = '\0';
+            for (int i = 0; i < sql.Length; i++)  {
+                char c = sql[i];
+                if (closing != '\0')  {
+                    if (c == closing) closing = '\0';
+                }
+                else if (c == '\'' || c == '"') closing = c;
+                else if (c == '[') closing = ']';
+                else if (c == '(') depth++;
+                else if (c == ')') depth--;
+                else if (depth == 0 && string.Compare(sql, i, "where", 0, 5, StringComparison.OrdinalIgnoreCase) == 0
+                    && (i == 0 || !IsWordChar(sql[i - 1])) && (i + 5 == sql.Length || !IsWordChar(sql[i + 5])))
+                    return i;
+            }
+            return -1;
+        }
+
+        private static bool IsWordChar(char c)  {
+            return char.IsLetterOrDigit(c) || c == '_';
         }
 		
         public IUDControl GetUDControl()  {
