@@ -667,12 +667,7 @@ namespace Ease.SearchTools.Objects {
                 switch (DataType)  {
                     case ColumnDataTypeEnum.String:
                         if (this.Operator.ToLower().IndexOf("in")!=-1)  {
-                            sLikeResult = string.Empty;
-                            foreach (string stmpstr in Values.Replace("'", "''").Split(','))  {
-                                sLikeResult += sLikeResult.Length>0 ? ", " : "";
-                                sLikeResult += string.Format("'{0}'", stmpstr.Trim());
-                            }
-                            return GetForInSQL(sLikeResult);
+                            return GetForInSQL(ToInList(Values));
                         } else if (this.Operator.ToLower().IndexOf("like")!=-1) {
                             return GetForLikeSQL(Values.Replace("'", "''"));
                         } else {
