@@ -43,7 +43,7 @@ namespace Ease.Excel.Common
         internal SheetVisibility VisibleState
         {
             // Only the low two bits carry visibility.
-            get { return (SheetVisibility)(ReadByte(5) & (byte)0x03); }
+            get { return (SheetVisibility)(ReadByte(5) & 0x03); }
             set
             { _visibleState = value; }
         }
@@ -90,7 +90,7 @@ namespace Ease.Excel.Common
             // byte per character. For example, "Data" gives 16 bytes.
             int length = _sheetName.Length + 12; //strWorkbook + header + lpsStreamStart + lpsSheetState + cch + cchZero + '\'
             byte[] bytes = new byte[length];
-            System.Buffer.BlockCopy(System.BitConverter.GetBytes((ushort)RecordType.BoundSheet), 0, bytes, 0, 2);
+            System.Buffer.BlockCopy(System.BitConverter.GetBytes(RecordType.BoundSheet), 0, bytes, 0, 2);
             // The length field excludes the 4-byte header.
             System.Buffer.BlockCopy(System.BitConverter.GetBytes((ushort)bytes.Length - 4), 0, bytes, 2, 2);
             System.Buffer.BlockCopy(System.BitConverter.GetBytes(_startOffset), 0, bytes, 4, 4);

@@ -16,11 +16,11 @@ namespace Ease.Excel.Common
         {
             Byte[] retVal = new Byte[12];
             Buffer.BlockCopy(BitConverter.GetBytes((UInt16)0x00D), 0, retVal, 0, 2);
-            retVal[2] = (byte)02;
-            retVal[4] = (byte)01;
-            retVal[6] = (byte)0xC;
-            retVal[8] = (byte)02;
-            retVal[10] = (byte)100;
+            retVal[2] = 02;
+            retVal[4] = 01;
+            retVal[6] = 0xC;
+            retVal[8] = 02;
+            retVal[10] = 100;
             return retVal;
         }
     }

@@ -59,7 +59,7 @@ namespace Ease.Excel.Common
                             return frmlaString.Value;
 
                         case 1: //bool
-                            return !(bytVal == (byte)0);
+                            return !(bytVal == 0);
 
                         case 2: //error
                             return (FORMULAERROREnum)bytVal;

@@ -5,7 +5,7 @@ namespace Ease.Excel.Common
     /// </summary>
     internal class XlsBiffIntegerCell : XlsBiffBlankCell
     {
-        internal XlsBiffIntegerCell(byte[] bytes) : this(bytes, (uint)0)
+        internal XlsBiffIntegerCell(byte[] bytes) : this(bytes, 0)
 		{
         }
 
@@ -20,7 +20,7 @@ namespace Ease.Excel.Common
         {
             get
             {
-                return (uint)ReadUInt16(6);
+                return ReadUInt16(6);
             }
         }
     }

@@ -30,7 +30,7 @@ namespace Ease.Excel.Common
                 Byte[] retVal = new Byte[len];
                 Buffer.BlockCopy(BitConverter.GetBytes((UInt16)0xE5), 0, retVal, 0, 2);
                 Buffer.BlockCopy(BitConverter.GetBytes(len - 4), 0, retVal, 2, 2);
-                Buffer.BlockCopy(BitConverter.GetBytes((UInt16)_noOfCells), 0, retVal, 4, 2);
+                Buffer.BlockCopy(BitConverter.GetBytes(_noOfCells), 0, retVal, 4, 2);
                 int offset = 6;
                 for (int i = 0; i < _noOfCells; i++)
                 {

@@ -27,7 +27,7 @@ namespace Ease.Excel.Common
 
 			// in this case ColumnStart would be the index that is equal to 1
 
-			int position = ( int ) ( 4 + ( ColumnIdx - ColumnIndex ) * 6 );
+			int position = 4 + ( ColumnIdx - ColumnIndex ) * 6;
 			// Each column has a 6-byte slot after a 4-byte header. For example, with ColumnIndex
 			// 3, column 5 reads position 16. Positions past the last full 16-bit value return 0
 			// instead of reading beyond the record.

@@ -56,7 +56,7 @@ namespace Ease.Excel.Common
 			int nPos = 4 + (ColumnIdx - this.ColumnIndex) * 6;
 			// A column beyond the end of the record yields XF index 0 and nothing is read.
 			if (nPos > this.RecordSize - 2)
-				return (ushort)0;
+				return 0;
 			else
 				return this.ReadUInt16(nPos);
 		}

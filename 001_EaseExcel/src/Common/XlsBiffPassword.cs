@@ -36,7 +36,7 @@ namespace Ease.Excel.Common
             //
             // Next two bytes are the record size and they should always be the fixed value 2
             //
-            bdata[2] = (byte)2;
+            bdata[2] = 2;
 
             //
             // Next two bytes is the protect flag

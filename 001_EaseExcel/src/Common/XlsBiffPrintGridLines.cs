@@ -34,7 +34,7 @@ namespace Ease.Excel.Common
 			// the same id, size, value layout, so both are written together.
 			byte[] array = new byte[ 12 ];
 
-			Buffer.BlockCopy( BitConverter.GetBytes( (ushort) XlsBiffRecord.PRINTGRIDLINES ), 0, array, 0, 2 );
+			Buffer.BlockCopy( BitConverter.GetBytes( XlsBiffRecord.PRINTGRIDLINES ), 0, array, 0, 2 );
 
 			// The size field is a little-endian 2, and byte 3 stays zero.
 			array[ 2 ] = 0x02;

@@ -24,7 +24,7 @@ namespace Ease.Excel.Common
         {
             Byte[] retVal = new Byte[6];
             Buffer.BlockCopy(BitConverter.GetBytes((UInt16)0x81), 0, retVal, 0, 2);
-            retVal[2] = (byte)02;
+            retVal[2] = 02;
             Buffer.BlockCopy(BitConverter.GetBytes(_options), 0, retVal, 4, 2);
             return retVal;
         }

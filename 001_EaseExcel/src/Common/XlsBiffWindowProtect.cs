@@ -24,7 +24,7 @@ namespace Ease.Excel.Common
             //the first two bytes are the record id
             Buffer.BlockCopy(BitConverter.GetBytes( WINDOW_PROTECT ), 0, bdata, 0, 2);
             //Next two bytes are the record size and they should always be the fixed value 2
-            bdata[2] = (byte)2;
+            bdata[2] = 2;
             //Next two bytes is the protect flag
             Buffer.BlockCopy(BitConverter.GetBytes(_protect),0,bdata,4,2);
             //Return the byte array

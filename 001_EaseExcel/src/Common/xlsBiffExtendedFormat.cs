@@ -89,7 +89,7 @@ namespace Ease.Excel.Common
                 if (value)
                     _cellOptions |= 1;
                 else
-                    _cellOptions &= unchecked((short)~1);
+                    _cellOptions &= ~1;
             }
         }
 
@@ -103,7 +103,7 @@ namespace Ease.Excel.Common
                 if (value)
                     _cellOptions |= 2;
                 else
-                    _cellOptions &= unchecked((short)~2);
+                    _cellOptions &= ~2;
             }
         }
 
@@ -121,7 +121,7 @@ namespace Ease.Excel.Common
                     _cellOptions |= unchecked((short)0xFFF0);
                 }
                 else
-                    _cellOptions &= unchecked((short)~4);
+                    _cellOptions &= ~4;
             }
         }
 

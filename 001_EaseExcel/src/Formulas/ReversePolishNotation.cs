@@ -46,7 +46,7 @@ namespace Ease.Excel.Formulas
             _levelStack = new List<Int16>();
             for (int i = 0; i < 50; i++)
             {
-                _levelStack.Add((Int16)0);
+                _levelStack.Add(0);
             }
         }
 
@@ -56,8 +56,8 @@ namespace Ease.Excel.Formulas
         private void Push(string arithmaticOperator, Int16 level)
         {
             _stackTop++;
-            _opStack[(int)_stackTop] = arithmaticOperator;
-            _levelStack[(int)_stackTop] = level;
+            _opStack[_stackTop] = arithmaticOperator;
+            _levelStack[_stackTop] = level;
         }
 
         // Pop an operator and its level from the stack
@@ -70,8 +70,8 @@ namespace Ease.Excel.Formulas
                 return false;
             }
 
-            _op = _opStack[(Int16)_stackTop];
-            _level = _levelStack[(Int16)_stackTop];
+            _op = _opStack[_stackTop];
+            _level = _levelStack[_stackTop];
             _stackTop--;
             return true;
         }

@@ -45,7 +45,7 @@ namespace Ease.Excel.Writer
             _bufferSize = numBytes;
             _binayStream= new List<byte>(_bufferSize);
             while (_binayStream.Count < _bufferSize)
-                _binayStream.Add((byte)0);
+                _binayStream.Add(0);
         }
         
         private void UpdateLastByte(int bytesToAdd)
@@ -67,7 +67,7 @@ namespace Ease.Excel.Writer
                 } while (_offset + bytesToAdd > _bufferSize);
                 while (_binayStream.Count < _bufferSize)
                 {
-                    _binayStream.Add((byte)0);
+                    _binayStream.Add(0);
                 }
             }
         }
@@ -76,7 +76,7 @@ namespace Ease.Excel.Writer
         {
             IncreaseBuffer(1);
             UpdateLastByte(1);
-			_binayStream[_offset] = (byte)value;
+			_binayStream[_offset] = value;
 			_offset++;
         }
     
@@ -102,8 +102,8 @@ namespace Ease.Excel.Writer
             UpdateLastByte(2);
             if (value)
             {
-                _binayStream[_offset] = (byte)0xFF;
-                _binayStream[_offset + 1] = (byte)0xFF;
+                _binayStream[_offset] = 0xFF;
+                _binayStream[_offset + 1] = 0xFF;
             }
             _offset += 2;
         }

@@ -190,7 +190,7 @@ namespace Ease.Excel.Writer
 			set
 			{
 				_fontIndex = value;
-				_xf.FontIndex = ( ushort ) _fontIndex;
+				_xf.FontIndex = _fontIndex;
 				_styleUpdated = true;
 			}
 		}
@@ -204,7 +204,7 @@ namespace Ease.Excel.Writer
 			set
 			{
 				_formatIndex = value;
-				_xf.FormatIndex = ( ushort ) _formatIndex;
+				_xf.FormatIndex = _formatIndex;
 				_styleUpdated = true;
 			}
 		}

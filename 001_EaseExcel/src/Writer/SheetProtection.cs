@@ -126,7 +126,7 @@ namespace Ease.Excel.Writer
             // not an overflow.
             short value = Convert.ToInt16("CE4B", 16);
 
-            wPasswordHash = (short)((short)wPasswordHash ^ wPasswordLength ^ value);
+            wPasswordHash = (short)(wPasswordHash ^ wPasswordLength ^ value);
             return wPasswordHash;
         }
 

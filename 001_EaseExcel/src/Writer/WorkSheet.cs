@@ -1050,7 +1050,7 @@ namespace Ease.Excel.Writer
                 UInt32 nIndex;
 
                 //Array begins at Pos 0
-                nIndex = (UInt32)rowNumber;
+                nIndex = rowNumber;
 
                 // The row list starts with 50 null slots in the constructor.
                 if (nIndex >= _arrRows.Count)
