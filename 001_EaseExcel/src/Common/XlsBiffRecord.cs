@@ -47,7 +47,7 @@ namespace Ease.Excel.Common
 				case 0x00BE: return new XlsBiffMulBlankCell(bytes, offset);
 				case 0x0205: return new XlsBiffBoolErrCell(bytes, offset);
 				case 0x0006: return new XlsBiffFormulaCell(bytes, offset);
-				case 0x0085: return new XlsBiffBoundSheet(bytes, offset);
+				case RecordType.BoundSheet: return new XlsBiffBoundSheet(bytes, offset);
 				case 0x0200: return new XlsBiffDimensions(bytes, offset);
 				case DBCELL: return new XlsBiffDbCell(bytes, offset);
 				case 0x003C: return new XlsBiffContinue(bytes, offset);

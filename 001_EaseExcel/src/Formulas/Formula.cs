@@ -68,14 +68,14 @@ namespace Ease.Excel.Formulas
                     // the 8-byte double token. Otherwise a 2-byte integer is written.
                     if (item.IndexOf(".") != -1 || Convert.ToDouble(item) > ushort.MaxValue)
                     {
-                        temp[counter] = (byte)0x1F;
+                        temp[counter] = (byte)TokenEnum.NUM;
                         counter += 1;
                         Buffer.BlockCopy(BitConverter.GetBytes(Convert.ToDouble(item, CultureInfo.InvariantCulture)), 0, temp, counter, 8);
                         counter += 8;
                     }
                     else
                     {
-                        temp[counter] = (byte)0x1E;
+                        temp[counter] = (byte)TokenEnum.INT;
                         counter += 1;
                         Buffer.BlockCopy(BitConverter.GetBytes(Convert.ToUInt16(item)), 0, temp, counter, 2);
                         counter += 2;
@@ -89,13 +89,13 @@ namespace Ease.Excel.Formulas
                     switch (funcname)
                     {
                         case "SUM":
-                            funcBinding = 0x1019;
+                            funcBinding = (uint)FormulaEnum.SUM;
                             break;
                         case "AVERAGE":
-                            funcBinding = 0x50142;
+                            funcBinding = (uint)FormulaEnum.AVERAGE;
                             break;
                         case "COUNT":
-                            funcBinding = 322;
+                            funcBinding = (uint)FormulaEnum.COUNT;
                             break;
                     }
 
@@ -127,28 +127,28 @@ namespace Ease.Excel.Formulas
                     switch (item)
                     {
                         case "+":
-                            temp[counter] = 0x03;
+                            temp[counter] = (byte)TokenEnum.ADD;
                             counter += 1;
                             break;
                         case "-":
-                            temp[counter] = 0x04;
+                            temp[counter] = (byte)TokenEnum.SUBTRACT;
                             counter += 1;
                             break;
                         case "*":
-                            temp[counter] = 0x05;
+                            temp[counter] = (byte)TokenEnum.MULTIPLY;
                             counter += 1;
                             break;
                         case "/":
-                            temp[counter] = 0x06;
+                            temp[counter] = (byte)TokenEnum.DIVIDE;
                             counter += 1;
                             break;
                         case "^":
-                            temp[counter] = 0x07;
+                            temp[counter] = (byte)TokenEnum.POWER;
                             counter += 1;
                             break;
                         case ")":
                             //IS A PARAMETER;
-                            temp[counter] = 0x15;
+                            temp[counter] = (byte)TokenEnum.PAREN;
                             counter += 1;
                             break;
                     }
