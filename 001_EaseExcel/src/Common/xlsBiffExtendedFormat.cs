@@ -396,8 +396,9 @@ namespace Ease.Excel.Common
         {
             set
             {
-                // After truncation to 32 bits, 1 yields 0x80000000 (bit 31) and 0 yields 0.
-                _diagTRBL = (uint)(value * 0xFFFFFFFF80000000UL);
+                _diagTRBL = value;
+                // Multiplying by 2147483648 shifts left 31, so 1 sets bit 31 and 0 leaves it clear.
+                _diagTRBL *= 2147483648;
                 _usedAttribute |= 0x20;
 
                 _borderOptions1 = 0x00000000;
