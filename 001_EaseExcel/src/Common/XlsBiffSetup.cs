@@ -27,7 +27,7 @@ namespace Ease.Excel.Common
 	internal class XlsBiffSetup
 	{
 
-		private ushort _pageSize;
+		private ushort _paperSize;
 		private ushort _scaleFactor;
 		private ushort _startPage;
 		private ushort _fitWide;
@@ -56,7 +56,7 @@ namespace Ease.Excel.Common
 
 			// Every setter is write-only and the fields start at zero, so any value never set is
 			// written as 0.
-			Buffer.BlockCopy(BitConverter.GetBytes(this._pageSize), 0, byteArray, 4, 2);
+			Buffer.BlockCopy(BitConverter.GetBytes(this._paperSize), 0, byteArray, 4, 2);
 			Buffer.BlockCopy(BitConverter.GetBytes(this._scaleFactor), 0, byteArray, 6, 2);
 			Buffer.BlockCopy(BitConverter.GetBytes(this._startPage), 0, byteArray, 8, 2);
 			// Zero here and in the next field means use as many pages as needed.
@@ -77,8 +77,7 @@ namespace Ease.Excel.Common
 		/// </summary>
 		internal ushort PaperSize
 		{
-			// The field is named _pageSize but holds the value set through PaperSize.
-			set { this._pageSize = value; }
+			set { this._paperSize = value; }
 		}
 
 		/// <summary>

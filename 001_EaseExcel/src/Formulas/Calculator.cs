@@ -383,13 +383,12 @@ namespace Ease.Excel.Formulas
             short startRowNumber = Global.ConvertCellToRowNumber(startCell);
             short startColNumber = Global.ConvertCellToColumnNumber(startCell);
             short endRowNumber = Global.ConvertCellToRowNumber(endCell);
-            short endRowNumber1 = Global.ConvertCellToColumnNumber(endCell);
-            // Despite the name, endRowNumber1 holds the end column.
-            int arrSize = (endRowNumber - startRowNumber + 1) * (endRowNumber1 - startColNumber + 1);
+            short endColNumber = Global.ConvertCellToColumnNumber(endCell);
+            int arrSize = (endRowNumber - startRowNumber + 1) * (endColNumber - startColNumber + 1);
             for (int i = 0; i < arrSize; i++) retVal.Add(string.Empty);
             int index = 0;
             for (short i = startRowNumber; i <= endRowNumber; i++)
-                for (short j = startColNumber; j <= endRowNumber1; j++)
+                for (short j = startColNumber; j <= endColNumber; j++)
                 {
                     retVal[index] = Global.ConvertColRowToRef((ushort)j, (ushort)i);
                     index = index + 1;

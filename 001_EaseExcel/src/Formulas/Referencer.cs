@@ -87,14 +87,14 @@ namespace Ease.Excel.Formulas
 
                 do
                 {
-                    string abc = reference.Substring(i, 1);
+                    string character = reference.Substring(i, 1);
 
-                    if (abc == "(" || abc == "$")
+                    if (character == "(" || character == "$")
                     {
                         break;
                     }
 
-                    sheetName = String.Format("{0}{1}", sheetName, abc);
+                    sheetName = String.Format("{0}{1}", sheetName, character);
                     i--;
 
                 } while (i >= 0);
