@@ -36,14 +36,14 @@ namespace Ease.Excel.Writer
 		private LineStyleEnum _topLineStyle; 
 		private LineStyleEnum _bottomLineStyle;
 		private LineStyleEnum _borderLineStyle;
-		private LineStyleEnum _defLineStyle;
-		private bool _defTLBR;
-		private bool _defTRBL;
+		private LineStyleEnum _diagLineStyle;
+		private bool _diagTLBR;
+		private bool _diagTRBL;
 		private ColoursEnum _leftColour;
 		private ColoursEnum _rightColour;
 		private ColoursEnum _topColour;
 		private ColoursEnum _bottomColour;
-		private ColoursEnum _defaultColour;
+		private ColoursEnum _diagColour;
 		private ColoursEnum _borderColour;
 		private FillEnum _fillPattern;
 		private ColoursEnum _fillForeColour;
@@ -141,13 +141,13 @@ namespace Ease.Excel.Writer
 				return false;
 			if ( _fillBackColour != cs.PatternBackColour )
 				return false;
-			if ( _defaultColour != cs.DiagLineColour )
+			if ( _diagColour != cs.DiagLineColour )
 				return false;
-			if ( _defLineStyle != cs.DiagLineStyle )
+			if ( _diagLineStyle != cs.DiagLineStyle )
 				return false;
-			if ( _defTLBR != cs.DiagLineTopLeftToBottomRight )
+			if ( _diagTLBR != cs.DiagLineTopLeftToBottomRight )
 				return false;
-			if ( _defTRBL != cs.DiagLineTopRightToBottomLeft )
+			if ( _diagTRBL != cs.DiagLineTopRightToBottomLeft )
 				return false;
 
 			return true;
@@ -230,10 +230,10 @@ namespace Ease.Excel.Writer
 			cs.BottomLineColour = _bottomColour;
 			cs.BottomLineStyle =_bottomLineStyle;
 			cs.CellIsLocked = _cellLocked;
-			cs.DiagLineColour = _defaultColour;
-			cs.DiagLineStyle = _defLineStyle;
-			cs.DiagLineTopLeftToBottomRight = _defTLBR;
-			cs.DiagLineTopRightToBottomLeft = _defTRBL;
+			cs.DiagLineColour = _diagColour;
+			cs.DiagLineStyle = _diagLineStyle;
+			cs.DiagLineTopLeftToBottomRight = _diagTLBR;
+			cs.DiagLineTopRightToBottomLeft = _diagTRBL;
 			cs.FormulaHidden = _formulaHidden;
 			cs.HorizontalAlignment =_horizAlign;
 			cs.LeftLineColour =_leftColour;
@@ -604,13 +604,13 @@ namespace Ease.Excel.Writer
 		{
 			get
 			{
-				return _defTLBR;
+				return _diagTLBR;
 			}
 			set
 			{
-				_defTLBR = value;
+				_diagTLBR = value;
 				// The record takes this flag as the byte 1 or 0.
-				_xf.DiagLineTopLeftToBottonRight = ( _defTLBR ? ( byte ) 1 : ( byte ) 0 );
+				_xf.DiagLineTopLeftToBottonRight = ( _diagTLBR ? ( byte ) 1 : ( byte ) 0 );
 				_styleUpdated = true;
 			}
 		}
@@ -619,12 +619,12 @@ namespace Ease.Excel.Writer
 		{
 			get
 			{
-				return _defTRBL;
+				return _diagTRBL;
 			}
 			set
 			{
-				_defTRBL = value;
-				_xf.DiagLineTopRightToBottonLeft = ( _defTRBL ? ( byte ) 1 : ( byte ) 0 );
+				_diagTRBL = value;
+				_xf.DiagLineTopRightToBottonLeft = ( _diagTRBL ? ( byte ) 1 : ( byte ) 0 );
 				_styleUpdated = true;
 			}
 		}
@@ -633,20 +633,20 @@ namespace Ease.Excel.Writer
 		{
 			get
 			{
-				return _defLineStyle;
+				return _diagLineStyle;
 			}
 			set
 			{
-				_defLineStyle = value;
+				_diagLineStyle = value;
 				_xf.DiagLineStyle = ( byte ) value;
 				_styleUpdated = true;
 				
 				// if the line isn't "None" and the color is then assign the default border color
-				if ( _defLineStyle != LineStyleEnum.None )
+				if ( _diagLineStyle != LineStyleEnum.None )
 				{
 					// If the colour has been preset then don't change it 
-					if ( _defaultColour == ColoursEnum.None )
-						_defaultColour = ColoursEnum.SystemBorder;
+					if ( _diagColour == ColoursEnum.None )
+						_diagColour = ColoursEnum.SystemBorder;
 				}
 			}
 		}
@@ -655,11 +655,11 @@ namespace Ease.Excel.Writer
 		{
 			get
 			{
-				return _defaultColour;
+				return _diagColour;
 			}
 			set
 			{
-				_defaultColour = value;
+				_diagColour = value;
 				_xf.DiagLineColour = ( byte ) value;
 				_styleUpdated = true;
 			}
