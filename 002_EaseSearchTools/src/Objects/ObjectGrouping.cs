@@ -74,9 +74,7 @@ namespace Ease.SearchTools.Objects
         {
             ObjectGrouping value = (ObjectGrouping)_cache["Get", objectGroupID];
 
-            // Casting both sides to BusinessObject makes this a comparison against the base type,
-            // not against ObjectGrouping.
-            if ((BusinessObject)value != (BusinessObject)null)
+            if (value != null)
                 return value;
 
             try
@@ -101,7 +99,7 @@ namespace Ease.SearchTools.Objects
         {
             ObjectGrouping value = (ObjectGrouping)_cache["Get", this.ID];
 
-            if ((BusinessObject)value != (BusinessObject)null)
+            if (value != null)
                 return value;
 
             try

@@ -26,7 +26,7 @@ namespace Ease.SearchTools.Objects {
         
         public PickerDependancy this[int i]  {
             get {
-                return (PickerDependancy) ((PickerDependancy)GetItem(i));
+                return (PickerDependancy)GetItem(i);
             }
         }
         

@@ -25,9 +25,7 @@ namespace Ease.SearchTools.RDLCObjects
         public static RDLCrossTabReport ConvertToRDLMatrix(Report report)
         {
             RDLCrossTabReport value = null;
-            // The cast to BusinessObject makes the null test use that type's comparison rather
-            // than any comparison the Report type may define.
-            if (null != (BusinessObject)report)
+            if (null != report)
             {
                 value = new RDLCrossTabReport();
                 value.Name = report.Name;
