@@ -35,7 +35,7 @@ namespace Ease.SearchTools.Objects
 		string _lnkTbl2Name;
 
 		ID _tbl2ColLnkTbl1ColID;
-		string _tbl2ColLnkTbl2ColName;
+		string _tbl2ColLnkTbl1ColName;
 		ID _tbl2ColLnkTbl3ColID;
 		string _tbl2ColLnkTbl3ColName;
 
@@ -90,7 +90,7 @@ namespace Ease.SearchTools.Objects
 			_lnkTbl2Name = string.Empty;
 			
 			_tbl2ColLnkTbl1ColID = ID.FromString(string.Empty);
-			_tbl2ColLnkTbl2ColName = string.Empty;
+			_tbl2ColLnkTbl1ColName = string.Empty;
 			_tbl2ColLnkTbl3ColID = ID.FromString(string.Empty);
 			_tbl2ColLnkTbl3ColName = string.Empty;
 			
@@ -254,8 +254,8 @@ namespace Ease.SearchTools.Objects
 		[DBField("Table2ColumnLinkTable1ColumnName", true)]
 		public string Table2ColumnLinkTable1ColumnName
 		{
-			get { return _tbl2ColLnkTbl2ColName; }
-			set { _tbl2ColLnkTbl2ColName = value; SetObjectStateModified();}
+			get { return _tbl2ColLnkTbl1ColName; }
+			set { _tbl2ColLnkTbl1ColName = value; SetObjectStateModified();}
 		}
 
 		[DBField("Table2ColumnLinkTable3ColumnID", true)]

@@ -237,7 +237,7 @@ namespace Ease.SearchTools.Objects
         {
             try
             {
-                bool isMonthExpression = false;
+                bool hasAggregate = false;
                 System.Collections.Hashtable tnHt = new System.Collections.Hashtable();
                 string cols = string.Empty;
                 string tables = string.Empty;
@@ -300,7 +300,7 @@ namespace Ease.SearchTools.Objects
                         }
                         else if (rc.Aggregate.Trim().Length > 0 && rc.Aggregate.Trim().IndexOf("None") == -1)
                         {
-                            isMonthExpression = true;                            
+                            hasAggregate = true;                            
                             cols += string.Format("{0}({1}) AS '{2}'", rc.Aggregate, str_col, rc.ColumnCode);
                         }
                         else
@@ -332,7 +332,7 @@ namespace Ease.SearchTools.Objects
                         tnHt.Add(rc.TableName, rc.TableName);
                 }
 
-                if (isMonthExpression)
+                if (hasAggregate)
                     groupBy = string.Format("GROUP BY {0}", groupBy);
                 else
                     groupBy = string.Empty;
@@ -413,7 +413,7 @@ namespace Ease.SearchTools.Objects
         {
             try
             {
-                bool isMonthExpression = false;
+                bool hasAggregate = false;
                 System.Collections.Hashtable tnHt = new System.Collections.Hashtable();
                 string cols = string.Empty;
                 string tables = string.Empty;
@@ -466,13 +466,13 @@ namespace Ease.SearchTools.Objects
                                 columnName = "CASE " + rc.TableName + "." + rc.ColumnName;
                                 foreach (string value in srcPickerValue)
                                 {
-                                    string[] splitTableName = value.Split(new char[] { '=' });
+                                    string[] nameAndValue = value.Split(new char[] { '=' });
 
 
-                                    if ((splitTableName == null) || (splitTableName.Length != 2))
+                                    if ((nameAndValue == null) || (nameAndValue.Length != 2))
                                         continue;
                                     else
-                                        columnName = columnName + " WHEN " + splitTableName[1] + " THEN "  +"'" + splitTableName[0].ToString().Replace("'", "''") +"'"; 
+                                        columnName = columnName + " WHEN " + nameAndValue[1] + " THEN "  +"'" + nameAndValue[0].ToString().Replace("'", "''") +"'"; 
                                         
                                         
                                 }
@@ -485,13 +485,13 @@ namespace Ease.SearchTools.Objects
 
                                 foreach (string value in srcPickerValue)
                                 {
-                                    string[] splitTableName = value.Split(new char[] { '=' });
+                                    string[] nameAndValue = value.Split(new char[] { '=' });
 
 
-                                    if ((splitTableName == null) || (splitTableName.Length != 2))
+                                    if ((nameAndValue == null) || (nameAndValue.Length != 2))
                                         continue;
                                     else
-                                        columnName = columnName + " " + splitTableName[1].ToString()+ ",'" + splitTableName[0].Replace("'", "''")+"'," ;
+                                        columnName = columnName + " " + nameAndValue[1].ToString()+ ",'" + nameAndValue[0].Replace("'", "''")+"'," ;
                                 }
                                 // Remove the trailing comma
                                 if (columnName.Length > 2)
@@ -546,7 +546,7 @@ namespace Ease.SearchTools.Objects
                         }
                         else if (rc.Aggregate.Trim().Length > 0 && rc.Aggregate.Trim().IndexOf("None") == -1)
                         {
-                            isMonthExpression = true;
+                            hasAggregate = true;
                             if (rc.Aggregate.ToUpper().Trim() == "COUNTDISTINCT")
                                 cols += string.Format("count(distinct {0}) as {1} ", str_col, rc.ColumnCode);
                             else
@@ -584,7 +584,7 @@ namespace Ease.SearchTools.Objects
                         tnHt.Add(rc.TableName, rc.TableName);
                 }
 
-                if (isMonthExpression)
+                if (hasAggregate)
                     groupBy = string.Format("GROUP BY {0}", groupBy);
                 else
                     groupBy = string.Empty;

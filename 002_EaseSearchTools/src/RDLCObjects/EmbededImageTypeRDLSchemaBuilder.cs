@@ -53,7 +53,7 @@ namespace Ease.SearchTools.RDLCObjects
         /// </summary>
         internal EmbededImageTypeRDLSchemaBuilder(string path,string name)
         {
-            string   _encryptedImage = string.Empty;
+            string   base64Image = string.Empty;
             FileInfo fileInfo        = new FileInfo(path);
 
             if (fileInfo.Exists)
@@ -64,14 +64,14 @@ namespace Ease.SearchTools.RDLCObjects
                 // The file's own bytes are embedded, so the base64 data matches the MIME type
                 // recorded below whatever the format.
                 buffer         = File.ReadAllBytes(path);
-                _encryptedImage = Convert.ToBase64String(buffer);
+                base64Image = Convert.ToBase64String(buffer);
 
                 _embeddedImage = new Rdl.EmbeddedImageType();
                 // Each instance takes the next number from the report context, giving names such
                 // as "Image_3"; ClrImageName copies this generated name, while ImageName holds the
                 // caller's name.
                 _embeddedImage.Name  =string.Format("Image_{0}",CurrentReporContext.GetNextNo().ToString());
-                _embeddedImage.Items = new object[] { _encryptedImage, string.Format("image/{0}", GetMimeName(image.RawFormat.Guid)) };
+                _embeddedImage.Items = new object[] { base64Image, string.Format("image/{0}", GetMimeName(image.RawFormat.Guid)) };
                 // These element names pair one to one, by position, with the entries in Items.
                 _embeddedImage.ItemsElementName = new Rdl.ItemsChoiceType35[]{ Rdl.ItemsChoiceType35.ImageData , Rdl.ItemsChoiceType35.MIMEType};
                 _mimeType = string.Format("image/{0}", GetMimeName(image.RawFormat.Guid)) ;

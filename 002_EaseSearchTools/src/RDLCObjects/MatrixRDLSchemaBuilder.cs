@@ -601,26 +601,26 @@ namespace Ease.SearchTools.RDLCObjects
         // Creating Matrix cell
         private Rdl.MatrixCellType CreateMatrixCell(RDLReportColumn column)
         {
-            Rdl.MatrixCellType datatype = new Rdl.MatrixCellType();
+            Rdl.MatrixCellType matrixCell = new Rdl.MatrixCellType();
             // The cell shows the column's FormatExpression in its detail style. If the textbox is
             // not created, the cell is returned with no items.
-            string exfiled = column.FormatExpression;
+            string expression = column.FormatExpression;
 
             //ReportItems for the data column
-            TextBoxTypeRDLSchemaBuilder textBox = new TextBoxTypeRDLSchemaBuilder(exfiled,new StyleTypeRDLSchemaBuilder(column.DetailStyle).StyleType);
+            TextBoxTypeRDLSchemaBuilder textBox = new TextBoxTypeRDLSchemaBuilder(expression,new StyleTypeRDLSchemaBuilder(column.DetailStyle).StyleType);
             if (textBox.TextBoxCreated)
             {
                 ReportItemRDLSchemaBuilder rItem = new ReportItemRDLSchemaBuilder(textBox.TextBox);
                 if (rItem.ReportItemCreated)
                 {
-                    datatype.Items = new object[] { rItem.ReportItem};
+                    matrixCell.Items = new object[] { rItem.ReportItem};
                 }
                 else
                 {
                     throw new Exception("Error in Creating ReportItems.");
                 }
             }
-            return datatype;
+            return matrixCell;
         }//Method End
 
         #endregion End Matirix Rows
