@@ -152,14 +152,11 @@ namespace Ease.SearchTools.RDLCObjects
         private Rdl.FieldsType CreateFields(DataTable table)
         {
             Rdl.FieldsType fields = new Rdl.FieldsType();
-            // An empty table yields an empty Fields array. The counter j always equals i, so the
-            // fields follow the column order.
+            // An empty table yields an empty Fields array; the fields follow the column order.
             fields.Field = new Rdl.FieldType[table.Columns.Count];
-            int j = 0;
             for (int i = 0; i < table.Columns.Count; i++)
             {
-                fields.Field[j] = this.CreateField(table.Columns[i]);
-                j++;
+                fields.Field[i] = this.CreateField(table.Columns[i]);
             }
             return fields;
         }
@@ -181,10 +178,10 @@ namespace Ease.SearchTools.RDLCObjects
 				datefield,
 				dataColumn.ColumnName
 			};
-            // The first entry is the enum's default member and is paired with the TypeName
-            // element. The second entry maps the field to the column of the same name.
+            // The first entry, Item, is paired with the TypeName element. The second entry maps
+            // the field to the column of the same name.
             field.ItemsElementName = new Rdl.ItemsChoiceType1[]{
-				default(Rdl.ItemsChoiceType1),
+				Rdl.ItemsChoiceType1.Item,
 				Rdl.ItemsChoiceType1.DataField
 			};
             return field;
