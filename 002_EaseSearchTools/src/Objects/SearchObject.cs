@@ -472,7 +472,7 @@ namespace Ease.SearchTools.Objects
                                     if ((nameAndValue == null) || (nameAndValue.Length != 2))
                                         continue;
                                     else
-                                        columnName = columnName + " WHEN " + nameAndValue[1] + " THEN "  +"'" + nameAndValue[0].ToString().Replace("'", "''") +"'"; 
+                                        columnName = columnName + " WHEN " + nameAndValue[1] + " THEN "  +"'" + nameAndValue[0].Replace("'", "''") +"'"; 
                                         
                                         
                                 }
@@ -491,7 +491,7 @@ namespace Ease.SearchTools.Objects
                                     if ((nameAndValue == null) || (nameAndValue.Length != 2))
                                         continue;
                                     else
-                                        columnName = columnName + " " + nameAndValue[1].ToString()+ ",'" + nameAndValue[0].Replace("'", "''")+"'," ;
+                                        columnName = columnName + " " + nameAndValue[1]+ ",'" + nameAndValue[0].Replace("'", "''")+"'," ;
                                 }
                                 // Remove the trailing comma
                                 if (columnName.Length > 2)
