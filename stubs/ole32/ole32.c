@@ -120,12 +120,19 @@ static HRESULT storage_create_stream(Storage *self, const WCHAR *name, uint32_t 
 	return S_OK;
 }
 
+/* libgsf registers its types on first use without a lock, so workbooks saved on
+ * several threads at once take turns here. */
+G_LOCK_DEFINE_STATIC(gsf);
+
 /* Writes the file anew with every stream created so far, oldest first. */
 static HRESULT storage_commit(Storage *self, uint32_t flags)
 {
 	GError *err = NULL;
+	G_LOCK(gsf);
+	gsf_init();
 	GsfOutput *file = gsf_output_stdio_new(self->fileName, &err);
 	if (!file) {
+		G_UNLOCK(gsf);
 		g_clear_error(&err);
 		return STG_E_CANTSAVE;
 	}
@@ -146,6 +153,7 @@ static HRESULT storage_commit(Storage *self, uint32_t flags)
 	ok = gsf_output_close(GSF_OUTPUT(ole)) && ok;
 	g_object_unref(ole);
 	g_object_unref(file);
+	G_UNLOCK(gsf);
 	return ok ? S_OK : STG_E_CANTSAVE;
 }
 
@@ -161,7 +169,6 @@ void *StgCreateDocfile(const WCHAR *name, uint32_t mode, uint32_t reserved)
 {
 	Storage *stg = calloc(1, sizeof(Storage));
 	if (!stg) return NULL;
-	gsf_init();
 	stg->vtbl = storage_vtbl;
 	stg->refs = 1;
 	stg->fileName = utf8(name);
